@@ -1,0 +1,14 @@
+namespace CalvaDor.AccountancyBookingLibrary.Services.Configuration
+{
+    public class AbabFileServiceConfig
+    {
+        public string CodeAdministration { get; set; }
+        public string CodeApplication { get; set; }
+        public string VersionApplication { get; set; }
+        public string CollectionAccountDebtor { get; set; }
+        public string CollectionAccountCreditor { get; set; }
+        public string ObjectCodeCreditor { get; set; }
+        public string ObjectCodeDebitor { get; set; }
+        public string ObjectCodeJournalEntries { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using Newtonsoft.Json;
+
+namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB.Models
+{
+    public class AfasSBPurchaseJournalEntryResponse
+    {
+        [JsonProperty("PurchaseJournalEntryId")]
+        public string PurchaseJournalEntryId { get; set; }
+        [JsonProperty("PurchaseInternalInvoiceNumber")]
+        public string PurchaseInternalInvoiceNumber { get; set; }
+    }
+}
