@@ -1,0 +1,8 @@
+namespace CalvaDor.AccountancyBookingLibrary.Entities
+{
+    public enum BookingType
+    {
+        Sales,
+        Purchase
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalvaDor.AccountancyBookingLibrary.Entities
+{
+    public enum IntraCommunityType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace CalvaDor.AccountancyBookingLibrary.Entities
+{
+    public enum RelationType
+    {
+        Organisation
+    }
+}

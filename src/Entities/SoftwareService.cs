@@ -1,0 +1,36 @@
+namespace CalvaDor.AccountancyBookingLibrary.Entities
+{
+    public enum SoftwareService
+    {
+        cashfile,
+        Snelstart_CSV_FileService,
+        Snelstart_Excel_FileService,
+        ExactOnline_XML_FileService,
+        ExactOnline_MDL_XML_FileService,
+        ExactOnline_Dorvinix_XML_FileService,
+        Abab_XML_FileService,
+        ExactGlobe_XML_FileService,
+        KingBusinessSoftware_XML_FileService,
+        KingWijntjes_XML_FileService,
+        Twinfield_Excel_FileService,
+        VismaEaccounting_CSV_FileService,
+        TsAgro_CSV_FileService,
+        Yob_XML_FileService,
+        Afas_CSV_FileService,
+        Reeleezee,
+        Exact_CSV_FileService,
+        Exact_Inc_CSV_FileService,
+        Exact_Dorvinix_CSV_FileService,
+        Afas_Compaxo_CSV_FileService,
+        Muis_XML_FileService,
+        Accountview_CSV_FileService,
+        Twinfield_Webservice,
+        AfasOnline_WebService,
+        AfasSB_WebService,
+        ExactGlobe_AB_WebService,
+        Muis_Webservice,
+        snelstart_WebService,
+        Reeleezee_webservice,
+        Accountview_Webservice
+    }
+}

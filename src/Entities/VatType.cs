@@ -1,0 +1,11 @@
+namespace CalvaDor.AccountancyBookingLibrary.Entities
+{
+    public enum VatType
+    {
+        None,
+        Standard,
+        High,
+        Low,
+        Zero
+    }
+}

@@ -1,0 +1,9 @@
+using CalvaDor.AccountancyBookingLibrary.Entities;
+
+namespace CalvaDor.AccountancyBookingLibrary.Interfaces
+{
+    public interface IFileService
+    {
+        FileResult CreateFile();
+    }
+}

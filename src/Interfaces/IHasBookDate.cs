@@ -1,0 +1,9 @@
+using System;
+
+namespace CalvaDor.AccountancyBookingLibrary.Interfaces
+{
+    public interface IHasBookDate
+    {
+        void SetBookDate(DateTime? bookDate);
+    }
+}

@@ -1,0 +1,7 @@
+namespace CalvaDor.AccountancyBookingLibrary.Interfaces
+{
+    public interface IHasBookDocumentId
+    {
+        void SetBookDocumentId(int? documentId);
+    }
+}

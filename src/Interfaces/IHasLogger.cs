@@ -1,0 +1,7 @@
+namespace CalvaDor.AccountancyBookingLibrary.Interfaces
+{
+    public interface IHasLogger
+    {
+        void SetLogger(ILogger logger);
+    }
+}

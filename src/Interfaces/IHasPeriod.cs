@@ -1,0 +1,7 @@
+namespace CalvaDor.AccountancyBookingLibrary.Interfaces
+{
+    public interface IHasPeriod
+    {
+        void SetPeriod(int? period);
+    }
+}

@@ -1,0 +1,7 @@
+namespace CalvaDor.AccountancyBookingLibrary.Interfaces
+{
+    public interface IHasPeriodYear
+    {
+        void SetPeriodYear(int? year);
+    }
+}

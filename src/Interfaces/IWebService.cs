@@ -1,0 +1,6 @@
+namespace CalvaDor.AccountancyBookingLibrary.Interfaces
+{
+    public interface IWebService
+    {
+    }
+}
