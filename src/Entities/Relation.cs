@@ -29,6 +29,6 @@ namespace CalvaDor.AccountancyBookingLibrary.Entities
         public string Language { get; set; }
         public string ClosingAccount { get; set; }
         public string Classification { get; set; }
-        public List<Adress> Adresses { get; set; }
+        public List<Adress> Adresses { get; set; } = new List<Adress>();
     }
 }

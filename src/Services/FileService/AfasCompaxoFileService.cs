@@ -306,8 +306,33 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         private string FileFormatSales(Booking booking)
         {
             var result = new StringBuilder();
+            result.Append(CreateSalesBookingLine(booking, "D", booking.Relation?.Code, booking.InvoicePrice, "", ""));
+
+            var rule = booking.BookingRules.Where(r => r.Btw != null && r.Btw.Card != null).FirstOrDefault();
+            if (booking.InvoiceBTW != null && booking.InvoiceBTW != 0)
+            {
+                result.Append(CreateSalesBookingLine(booking, "G", rule?.Btw.Card, -booking.InvoiceBTW, rule?.Btw.Code, booking.Description));
+            }
+
+            foreach (var bookingRule in booking.BookingRules)
+            {
+                result.Append(CreateSalesBookingLine(booking, "G", bookingRule.Ledger, -bookingRule.PriceExclusive, bookingRule.Btw?.Code, booking.Description, bookingRule.CostCenterCode));
+            }
 
             return result.ToString();
+        }
+
+        private string CreateSalesBookingLine(Booking booking, string type, string account, decimal? amount, string btwCode, string description, string team = "")
+        {
+            return CreatePurchaseGeneralPartBookingline(booking) +
+                CreateFormattedValue(type, 1) +
+                CreateFormattedValue(account ?? "", 9) +
+                CreateFormattedValue(amount > 0 ? amount.ToString() : "0", 13) +
+                CreateFormattedValue(amount > 0 ? "0" : Convert.ToString(-1 * amount), 13) +
+                CreateFormattedValue(btwCode ?? "", 2) +
+                CreateFormattedValue(description ?? "", 30) +
+                CreateFormattedValue(team ?? "", 9, false) +
+                EOL;
         }
 
         public FileResult CreateFile()

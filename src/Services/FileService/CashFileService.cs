@@ -19,7 +19,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
         public FileResult CreateFile()
         {
-            var result = new FileResult() { FileExtension = "xml", FileName = "Cash" };
+            var result = new FileResult() { Valid = true, FileExtension = "xml", FileName = "Cash" };
             StringBuilder builder = new StringBuilder();
 
             foreach (XElement element in Bookings)

@@ -168,7 +168,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                 header.Style.Font.FontColor = XLColor.White;
                 header.Style.Fill.BackgroundColor = XLColor.SteelBlue;
 
-                sheet.RangeUsed().SetAutoFilter().Column(1);
+                sheet.RangeUsed().SetAutoFilter();
 
                 var stream = new MemoryStream();
                 workbook.SaveAs(stream);

@@ -26,7 +26,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
 
         public ExactOnlineDorvinixFileService(bool exportByProjectRace)
         {
-            Name = SoftwareService.ExactOnline_XML_FileService;
+            Name = SoftwareService.ExactOnline_Dorvinix_XML_FileService;
             Validation.EnableDescription();
             Validation.EnableCustomerCard();
             Validation.EnableAmountBookingRule();
