@@ -6,6 +6,7 @@ using CalvaDor.AccountancyBookingLibrary.Services.FileService;
 using CalvaDor.AccountancyBookingLibrary.Services.FileService.Exact;
 using CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline;
 using CalvaDor.AccountancyBookingLibrary.Services.RelationServicesOnly;
+using CalvaDor.AccountancyBookingLibrary.Services.WebService;
 
 namespace CalvaDor.AccountancyBookingLibrary
 {
@@ -59,6 +60,8 @@ namespace CalvaDor.AccountancyBookingLibrary
                     return new MuisFileService();
                 case SoftwareService.Accountview_CSV_FileService:
                     return new AccountviewFileService();
+                case SoftwareService.AfasOnline_WebService:
+                    return new AfasOnlineWebservice(config as AfasOnlineConfig);
                 default:
                     throw new NotSupportedException($"Boekhoudpakket {software} wordt niet ondersteund");
             }

@@ -34,7 +34,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
             NullValueHandling = NullValueHandling.Ignore
         };
 
-        public AfasApiClient(HttpClient httpClient, AfasOnlineConfig settings, ILogger logger)
+        public AfasApiClient(HttpClient httpClient, AfasOnlineConfig settings, ILogger logger = null)
         {
             _httpClient = httpClient;
             _settings = settings;

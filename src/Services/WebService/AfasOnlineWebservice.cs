@@ -7,7 +7,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using CalvaDor.AccountancyBookingLibrary.Entities;
-using CalvaDor.AccountancyBookingLibrary.Helper;
+using CalvaDor.AccountancyBookingLibrary.Helpers;
 using CalvaDor.AccountancyBookingLibrary.Interfaces;
 using CalvaDor.AccountancyBookingLibrary.Services.Configuration;
 using CalvaDor.AccountancyBookingLibrary.Services.WebService;

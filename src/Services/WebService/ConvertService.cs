@@ -66,6 +66,7 @@ public class ConvertService : IConvertService
             InvoiceNumber = booking.InvoiceNumber,
             Description = booking.Description,
             Supplier = ConvertRelation(administrationId, booking.Relation),
+            Attachment = ConvertAttachment(booking),
             InvoiceLine = CreatePurchaseInvoiceLinesRequest(booking),
         };
     }
@@ -98,6 +99,7 @@ public class ConvertService : IConvertService
             Reference = booking.InvoiceIdDatabase,
             YourReference = booking.InvoiceIdDatabase,
             Debtor = ConvertRelation(administrationId, booking.Relation),
+            Attachment = ConvertAttachment(booking),
             Lines = CreatePurchaseLinesRequest(booking),
         };
     }
@@ -119,6 +121,15 @@ public class ConvertService : IConvertService
             lines.Add(line);
         }
         return lines;
+    }
+
+    private AttachmentRequest ConvertAttachment(Booking booking)
+    {
+        return booking.Attachment == null ? null : new AttachmentRequest
+        {
+            FileName = booking.Description + ".pdf",
+            Base64Content = Convert.ToBase64String(booking.Attachment)
+        };
     }
 
     public Relation ConvertRelation(RelationInfo rel)

@@ -6,7 +6,6 @@ using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using CalvaDor.AccountancyBookingLibrary.Entities;
 using CalvaDor.AccountancyBookingLibrary.Helpers;
-using CalvaDor.AccountancyBookingLibrary.Interfaces;
 using CalvaDor.AccountancyBookingLibrary.Services.Configuration;
 using CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasOnline;
 
@@ -264,7 +263,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                         var line = request.InvoiceLine[i];
                         
                         var lineObj = BuildPurchaseInvoiceLine(
-                            line.LedgerAccountId,
+                            await _lookupService.GetLedgerAccountIdAsync(administrationId, line.LedgerAccountId),
                             request.Description ?? request.InvoiceNumber,
                             line.AmountExcludingVat,
                             null,

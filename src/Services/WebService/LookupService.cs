@@ -34,7 +34,6 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 {
                     { "AdministrationId", administrationId },
                     { "LedgerAccountNumber", code },
-                    { "take", "1"  } // we want no more than 1 result
                 };
                 var ledgerAccounts = await _apiClientAfas.GetAsync<List<LedgerAccountRow>>("/api/ledgeraccounts", "1", queryParams);
                 var result = ledgerAccounts?.FirstOrDefault();
@@ -70,9 +69,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                     { "take", "100"  }
                 };
                 var vatTypes = await _apiClientAfas.GetAsync<List<VatTypeRow>>("/api/vattype", "1", queryParams);
-                if (vatTypes.Any())
+                if (vatTypes.Any(v => v.Code == code))
                 {
-                    var vatTypeId = vatTypes.First().Id;
+                    var vatTypeId = vatTypes.First(v => v.Code == code).Id;
                     if (vatTypeId == null)
                         throw new Exception($"VAT type ID is null for code '{code}'");
                     return vatTypeId;
