@@ -7,6 +7,7 @@ using CalvaDor.AccountancyBookingLibrary.Services.FileService.Exact;
 using CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline;
 using CalvaDor.AccountancyBookingLibrary.Services.RelationServicesOnly;
 using CalvaDor.AccountancyBookingLibrary.Services.WebService;
+using CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB;
 
 namespace CalvaDor.AccountancyBookingLibrary
 {
@@ -62,6 +63,8 @@ namespace CalvaDor.AccountancyBookingLibrary
                     return new AccountviewFileService();
                 case SoftwareService.AfasOnline_WebService:
                     return new AfasOnlineWebservice(config as AfasOnlineConfig);
+                case SoftwareService.AfasSB_WebService:
+                    return request == null ? new AfasSBWebservice(config as AfasSBConfig) : new AfasSBWebservice(config as AfasSBConfig, request);
                 default:
                     throw new NotSupportedException($"Boekhoudpakket {software} wordt niet ondersteund");
             }

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -127,16 +126,7 @@ namespace StandInServers
 
         private static IEnumerable<JObject> Filter(IEnumerable<JObject> rows, string filter)
         {
-            var match = filter == null ? null : Regex.Match(filter, @"^(\w+) eq '?(.*?)'?$");
-            if (match == null || !match.Success)
-            {
-                return rows;
-            }
-
-            var field = match.Groups[1].Value;
-            var value = match.Groups[2].Value;
-            return rows.Where(row => row.GetValue(field, StringComparison.OrdinalIgnoreCase) == null
-                                     || (string)row.GetValue(field, StringComparison.OrdinalIgnoreCase) == value);
+            return rows.Where(row => Matches(row, filter));
         }
     }
 }

@@ -60,6 +60,10 @@ namespace StandInServers
 
                 var bytes = Encoding.UTF8.GetBytes(reply.Body ?? string.Empty);
                 context.Response.StatusCode = reply.Status;
+                if (reply.Location != null)
+                {
+                    context.Response.RedirectLocation = reply.Location;
+                }
                 context.Response.ContentType = reply.ContentType;
                 context.Response.ContentLength64 = bytes.Length;
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
@@ -70,6 +74,19 @@ namespace StandInServers
         public void Dispose()
         {
             _listener.Close();
+        }
+
+        protected static bool Matches(Newtonsoft.Json.Linq.JObject row, string filter)
+        {
+            foreach (System.Text.RegularExpressions.Match condition in System.Text.RegularExpressions.Regex.Matches(filter ?? string.Empty, @"(\w+) eq '?((?:[^']|'')*?)'?(?: and |$)"))
+            {
+                var value = row.GetValue(condition.Groups[1].Value, StringComparison.OrdinalIgnoreCase);
+                if (value != null && !string.Equals((string)value, condition.Groups[2].Value.Replace("''", "'"), StringComparison.OrdinalIgnoreCase))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         public class Request
@@ -103,6 +120,7 @@ namespace StandInServers
             public int Status { get; }
             public string Body { get; }
             public string ContentType { get; }
+            public string Location { get; set; }
         }
     }
 }

@@ -123,7 +123,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.Configuration
                 return false;
 
             // 5 minuten marge
-            return ExpiresAt.Value > DateTime.UtcNow.AddMinutes(-5);
+            return ExpiresAt.Value > DateTime.UtcNow.AddMinutes(5);
         }
 
         public bool CanRefresh()

@@ -407,7 +407,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
                 LogDebug($"POST /api/salesjournalentry (version 3.0)");
                 var response = await _apiClient.PostAsync<AfasSBSalesJournalEntryRequest>(
                     $"/api/salesjournalentry",
-                    version: "3.0",
+                    acceptVersion: "3.0",
                     request);
 
                 if (response.IsSuccess && response.Data != null && response.Data.ContainsKey("SalesJournalEntryId"))
@@ -456,7 +456,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
                 LogDebug($"POST /api/purchasejournalentry (version 3.0)");
                 var response = await _apiClient.PostAsync<AfasSBPurchaseJournalEntryRequest>(
                     $"/api/purchasejournalentry",
-                    version: "3.0",
+                    acceptVersion: "3.0",
                     request);
 
                 if (response.IsSuccess && response.Data != null && response.Data.ContainsKey("PurchaseJournalEntryId"))
