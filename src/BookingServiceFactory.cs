@@ -65,6 +65,8 @@ namespace CalvaDor.AccountancyBookingLibrary
                     return new AfasOnlineWebservice(config as AfasOnlineConfig);
                 case SoftwareService.AfasSB_WebService:
                     return request == null ? new AfasSBWebservice(config as AfasSBConfig) : new AfasSBWebservice(config as AfasSBConfig, request);
+                case SoftwareService.ExactGlobe_AB_WebService:
+                    return new ExactGlobeABWebservice(config as ExactGlobeABWebServiceConfig);
                 default:
                     throw new NotSupportedException($"Boekhoudpakket {software} wordt niet ondersteund");
             }

@@ -6,7 +6,6 @@ using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
 using CalvaDor.AccountancyBookingLibrary.Entities;
-using CalvaDor.AccountancyBookingLibrary.Exceptions;
 using CalvaDor.AccountancyBookingLibrary.Interfaces;
 using CalvaDor.AccountancyBookingLibrary.Services.Configuration;
 using CalvaDor.AccountancyBookingLibrary.Utilities;
@@ -295,6 +294,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 newLine.Kostenplaats = booking.BookNumber;
                 list.Add(newLine);
             }
+            verkoopBoekingModel.Line = list;
             _Logger?.LogData(logId, $"{Name}: CreateSalesBooking", BookingType.ToString(), _exactGlobeABConfig.AdminId, verkoopBoekingModel);
             return verkoopBoekingModel;
         }
@@ -425,7 +425,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
         {
             CalvadorResult<List<Invoice>> result = new CalvadorResult<List<Invoice>>
             {
-                Valid = true
+                Valid = true,
+                Result = new List<Invoice>()
             };
 
             var urlBase = BookingType == BookingType.Sales ? _exactGlobeABConfig.UrlSaleAb : _exactGlobeABConfig.UrlPurchaseAb;
