@@ -67,6 +67,8 @@ namespace CalvaDor.AccountancyBookingLibrary
                     return request == null ? new AfasSBWebservice(config as AfasSBConfig) : new AfasSBWebservice(config as AfasSBConfig, request);
                 case SoftwareService.ExactGlobe_AB_WebService:
                     return new ExactGlobeABWebservice(config as ExactGlobeABWebServiceConfig);
+                case SoftwareService.Muis_Webservice:
+                    return new MuisWebservice(config as string);
                 default:
                     throw new NotSupportedException($"Boekhoudpakket {software} wordt niet ondersteund");
             }

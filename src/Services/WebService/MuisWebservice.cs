@@ -31,8 +31,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
 
             this.AdministrationKey = administratieCode;
 
-            BasicHttpBinding binding = new BasicHttpBinding(BasicHttpSecurityMode.Transport);
-            EndpointAddress endpoint = new EndpointAddress("https://cloudswitch.imuisonline.com/ws1.asmx");
+            string url = Environment.GetEnvironmentVariable("MUIS_URL") ?? "https://cloudswitch.imuisonline.com/ws1.asmx";
+            BasicHttpBinding binding = new BasicHttpBinding(url.StartsWith("https") ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None);
+            EndpointAddress endpoint = new EndpointAddress(url);
             this.MuisClient = new ws1SoapClient(binding, endpoint);
 
             this.Validation.EnableJournalCode();
