@@ -69,6 +69,8 @@ namespace CalvaDor.AccountancyBookingLibrary
                     return new ExactGlobeABWebservice(config as ExactGlobeABWebServiceConfig);
                 case SoftwareService.Muis_Webservice:
                     return new MuisWebservice(config as string);
+                case SoftwareService.Reeleezee_webservice:
+                    return new ReeleezeeWebservice(config as ReeleezeeWebServiceConfig);
                 default:
                     throw new NotSupportedException($"Boekhoudpakket {software} wordt niet ondersteund");
             }

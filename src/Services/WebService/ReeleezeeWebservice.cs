@@ -41,8 +41,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
             Name = SoftwareService.Reeleezee_webservice;
             Config = config;
 
-            var binding = new BasicHttpsBinding(BasicHttpsSecurityMode.Transport);
-            var endpointAddress = new EndpointAddress("https://portal.reeleezee.nl/ezVersionService/externalServices/TaxonomyService/TaxonomyWebService.asmx");
+            var url = Environment.GetEnvironmentVariable("REELEEZEE_URL") ?? "https://portal.reeleezee.nl/ezVersionService/externalServices/TaxonomyService/TaxonomyWebService.asmx";
+            var binding = new BasicHttpBinding(url.StartsWith("https") ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None);
+            var endpointAddress = new EndpointAddress(url);
             ReeleezeeSoapClient = new ReeleezeeWebserviceReference.TaxonomyWebServiceSoapClient(binding, endpointAddress);
             Validation.EnableBtwCode();
         }
