@@ -71,6 +71,8 @@ namespace CalvaDor.AccountancyBookingLibrary
                     return new MuisWebservice(config as string);
                 case SoftwareService.Reeleezee_webservice:
                     return new ReeleezeeWebservice(config as ReeleezeeWebServiceConfig);
+                case SoftwareService.Twinfield_Webservice:
+                    return request == null ? new TwinfieldWebservice(config as TwinfieldWebServiceConfig) : new TwinfieldWebservice(config as TwinfieldWebServiceConfig, request);
                 default:
                     throw new NotSupportedException($"Boekhoudpakket {software} wordt niet ondersteund");
             }

@@ -22,7 +22,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
         private int? _period;
         private int? _periodYear;
         private readonly string _redirectUrl;
-        private static TwinfieldApi.TwinfieldApi _twinfieldApi;
+        private readonly TwinfieldApi.TwinfieldApi _twinfieldApi;
 
         public event EventHandler OauthRefreshToken;
 
@@ -92,7 +92,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
 
         public TwinfieldWebservice(TwinfieldWebServiceConfig config, HttpRequest request)
         {
-            Name = SoftwareService.Accountview_Webservice;
+            Name = SoftwareService.Twinfield_Webservice;
             _config = config;
             _redirectUrl = request.GetCallBackUrl();
             _twinfieldApi = new TwinfieldApi.TwinfieldApi(new OAuthClientSettings
@@ -417,7 +417,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
 
         private XElement CreateTransaction(Booking booking)
         {
-            var element = new XElement("transaction", new XAttribute("destiny", booking.TwinfieldDestiny), new XAttribute("raisewarning", booking.TwinfieldRaiseWarning), new XAttribute("autobalancevat", false));
+            var element = new XElement("transaction", new XAttribute("destiny", booking.TwinfieldDestiny ?? _config.DestinySetting), new XAttribute("raisewarning", booking.TwinfieldRaiseWarning ?? _config.RaiseWarningSetting), new XAttribute("autobalancevat", false));
             element.Add(CreateHeader(booking));
             element.Add(CreateLines(booking));
             return element;
@@ -801,8 +801,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
             foreach (var booking in bookings)
             {
                 var transaction = new XElement("transaction",
-                    new XAttribute("destiny", booking.TwinfieldDestiny),
-                    new XAttribute("raisewarning", booking.TwinfieldRaiseWarning),
+                    new XAttribute("destiny", booking.TwinfieldDestiny ?? _config.DestinySetting),
+                    new XAttribute("raisewarning", booking.TwinfieldRaiseWarning ?? _config.RaiseWarningSetting),
                     new XAttribute("autobalancevat", false));
 
                 transaction.Add(CreateHeader(booking));
