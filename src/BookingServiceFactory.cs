@@ -73,6 +73,8 @@ namespace CalvaDor.AccountancyBookingLibrary
                     return new ReeleezeeWebservice(config as ReeleezeeWebServiceConfig);
                 case SoftwareService.Twinfield_Webservice:
                     return request == null ? new TwinfieldWebservice(config as TwinfieldWebServiceConfig) : new TwinfieldWebservice(config as TwinfieldWebServiceConfig, request);
+                case SoftwareService.snelstart_WebService:
+                    return new SnelStartWebservice(config as string);
                 default:
                     throw new NotSupportedException($"Boekhoudpakket {software} wordt niet ondersteund");
             }
