@@ -41,8 +41,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
         private async Task<BookingService> LoggedIn(BookingType bookingType)
         {
             var service = Service(bookingType);
+            var keepSessions = _server.KeepSessions;
             Assert.True((await service.ValidateConfigSettings()).Valid);
-            SpinWait.SpinUntil(() => _server.KeepSessions > 0, TimeSpan.FromSeconds(10));
+            SpinWait.SpinUntil(() => _server.KeepSessions > keepSessions, TimeSpan.FromSeconds(10));
             return service;
         }
 
