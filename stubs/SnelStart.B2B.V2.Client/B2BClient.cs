@@ -80,6 +80,20 @@ namespace SnelStart.B2B.V2.Client
             }
         }
 
+        internal Task<Response<T>> Create<T>(T model, Func<SnelStartAdministration, string> refusal, HttpStatusCode refusedWith, Action<SnelStartAdministration, Guid> keep)
+        {
+            return Answer(a =>
+            {
+                var message = refusal(a);
+                if (message != null)
+                {
+                    return Refused<T>(refusedWith, message);
+                }
+                keep(a, Guid.NewGuid());
+                return Ok(model, HttpStatusCode.Created);
+            });
+        }
+
         internal static Response<T> Ok<T>(T result, HttpStatusCode status = HttpStatusCode.OK)
         {
             return new Response<T> { HttpStatusCode = status, Result = result, ResponseBody = string.Empty };
@@ -112,16 +126,10 @@ namespace SnelStart.B2B.V2.Client
 
         public Task<Response<RelatieModel>> CreateAsync(RelatieModel relatie)
         {
-            return _client.Answer(a =>
-            {
-                if (relatie.VestigingsAdres?.Land == null || a.Landen.All(l => l.Id != relatie.VestigingsAdres.Land.Id))
-                {
-                    return B2BClient.Refused<RelatieModel>(HttpStatusCode.BadRequest, "Land is onbekend");
-                }
-                relatie.Id = Guid.NewGuid();
-                a.Relaties.Add(relatie);
-                return B2BClient.Ok(relatie, HttpStatusCode.Created);
-            });
+            return _client.Create(relatie,
+                a => relatie.VestigingsAdres?.Land != null && a.Landen.Any(l => l.Id == relatie.VestigingsAdres.Land.Id) ? null : "Land is onbekend",
+                HttpStatusCode.BadRequest,
+                (a, id) => { relatie.Id = id; a.Relaties.Add(relatie); });
         }
     }
 
@@ -167,17 +175,10 @@ namespace SnelStart.B2B.V2.Client
 
         public Task<Response<VerkoopBoekingModel>> CreateAsync(VerkoopBoekingModel boeking)
         {
-            return _client.Answer(a =>
-            {
-                var refusal = a.Check(boeking.Klant?.Id, boeking.Boekingsregels.Select(r => r.Grootboek?.Id));
-                if (refusal != null)
-                {
-                    return B2BClient.Refused<VerkoopBoekingModel>(HttpStatusCode.BadRequest, refusal);
-                }
-                boeking.Id = Guid.NewGuid();
-                a.Verkoopboekingen.Add(boeking);
-                return B2BClient.Ok(boeking, HttpStatusCode.Created);
-            });
+            return _client.Create(boeking,
+                a => a.Check(boeking.Klant?.Id, boeking.Boekingsregels.Select(r => r.Grootboek?.Id)),
+                HttpStatusCode.BadRequest,
+                (a, id) => { boeking.Id = id; a.Verkoopboekingen.Add(boeking); });
         }
     }
 
@@ -192,17 +193,10 @@ namespace SnelStart.B2B.V2.Client
 
         public Task<Response<InkoopboekingModel>> CreateAsync(InkoopboekingModel boeking)
         {
-            return _client.Answer(a =>
-            {
-                var refusal = a.Check(boeking.Leverancier?.Id, boeking.Boekingsregels.Select(r => r.Grootboek?.Id));
-                if (refusal != null)
-                {
-                    return B2BClient.Refused<InkoopboekingModel>(HttpStatusCode.BadRequest, refusal);
-                }
-                boeking.Id = Guid.NewGuid();
-                a.Inkoopboekingen.Add(boeking);
-                return B2BClient.Ok(boeking, HttpStatusCode.Created);
-            });
+            return _client.Create(boeking,
+                a => a.Check(boeking.Leverancier?.Id, boeking.Boekingsregels.Select(r => r.Grootboek?.Id)),
+                HttpStatusCode.BadRequest,
+                (a, id) => { boeking.Id = id; a.Inkoopboekingen.Add(boeking); });
         }
     }
 
@@ -217,16 +211,10 @@ namespace SnelStart.B2B.V2.Client
 
         public Task<Response<VerkoopBoekingBijlageContentModel>> CreateAsync(VerkoopBoekingBijlageContentModel bijlage)
         {
-            return _client.Answer(a =>
-            {
-                if (a.Verkoopboekingen.All(b => b.Id != bijlage.ParentIdentifier))
-                {
-                    return B2BClient.Refused<VerkoopBoekingBijlageContentModel>(HttpStatusCode.NotFound, "Verkoopboeking bestaat niet");
-                }
-                bijlage.Id = Guid.NewGuid();
-                a.Bijlagen[bijlage.ParentIdentifier] = bijlage.Content;
-                return B2BClient.Ok(bijlage, HttpStatusCode.Created);
-            });
+            return _client.Create(bijlage,
+                a => a.Verkoopboekingen.Any(b => b.Id == bijlage.ParentIdentifier) ? null : "Verkoopboeking bestaat niet",
+                HttpStatusCode.NotFound,
+                (a, id) => { bijlage.Id = id; a.Bijlagen[bijlage.ParentIdentifier] = bijlage.Content; });
         }
     }
 
@@ -241,16 +229,10 @@ namespace SnelStart.B2B.V2.Client
 
         public Task<Response<InkoopBoekingBijlageContentModel>> CreateAsync(InkoopBoekingBijlageContentModel bijlage)
         {
-            return _client.Answer(a =>
-            {
-                if (a.Inkoopboekingen.All(b => b.Id != bijlage.ParentIdentifier))
-                {
-                    return B2BClient.Refused<InkoopBoekingBijlageContentModel>(HttpStatusCode.NotFound, "Inkoopboeking bestaat niet");
-                }
-                bijlage.Id = Guid.NewGuid();
-                a.Bijlagen[bijlage.ParentIdentifier] = bijlage.Content;
-                return B2BClient.Ok(bijlage, HttpStatusCode.Created);
-            });
+            return _client.Create(bijlage,
+                a => a.Inkoopboekingen.Any(b => b.Id == bijlage.ParentIdentifier) ? null : "Inkoopboeking bestaat niet",
+                HttpStatusCode.NotFound,
+                (a, id) => { bijlage.Id = id; a.Bijlagen[bijlage.ParentIdentifier] = bijlage.Content; });
         }
     }
 
