@@ -24,11 +24,11 @@ namespace CalvaDor.AccountancyBookingLibrary
                 case SoftwareService.Snelstart_Excel_FileService:
                     return new SnelstartFileService(config as FileType? ?? FileType.Excel);
                 case SoftwareService.ExactOnline_XML_FileService:
-                    return new ExactOnlineFileService(config as ExactOnlineFileServiceConfig ?? new ExactOnlineFileServiceConfig());
+                    return config is ExactOnlineFileServiceConfig exactOnlineConfig ? new ExactOnlineFileService(exactOnlineConfig) : new ExactOnlineFileService(false);
                 case SoftwareService.ExactOnline_MDL_XML_FileService:
                     return new ExactOnlineMDLFileService(config as bool? ?? false);
                 case SoftwareService.ExactOnline_Dorvinix_XML_FileService:
-                    return new ExactOnlineDorvinixFileService(config as ExactOnlineFileServiceConfig ?? new ExactOnlineFileServiceConfig());
+                    return config is ExactOnlineFileServiceConfig dorvinixConfig ? new ExactOnlineDorvinixFileService(dorvinixConfig) : new ExactOnlineDorvinixFileService(false);
                 case SoftwareService.Abab_XML_FileService:
                     return new AbabFileService(config as AbabFileServiceConfig ?? new AbabFileServiceConfig());
                 case SoftwareService.ExactGlobe_XML_FileService:

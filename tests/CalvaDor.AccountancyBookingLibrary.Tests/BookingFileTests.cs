@@ -72,6 +72,11 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             AssertName(purchase, "SNELSTART_JP_Inkoop", "xlsx");
             Assert.Equal(new[] { "1300", "0", "171.50" }, Sheet(purchase)[1].Skip(3).Take(3));
             Assert.Equal(new[] { "8000", "100.00", "0" }, Sheet(purchase)[2].Skip(3).Take(3));
+
+            var withoutBookNumber = TestBookings.Create("F2026-003");
+            withoutBookNumber.BookNumber = null;
+            var row = Sheet(await Bookings(SoftwareService.Snelstart_Excel_FileService, BookingType.Sales, null, withoutBookNumber))[1];
+            Assert.Equal(new[] { "1300", "", "2026-03-14", "1300", "171.50", "0", "", "Levering wijn F2026-003", "DEB001", "F2026-003" }, row);
         }
 
         [Fact]
@@ -97,6 +102,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             var purchaseLines = Xml(purchase).Descendants("GLTransactionLine").ToList();
             Assert.Equal(new[] { "-171.50", "-100.00", "-50.50", "-21.00", "0" }, purchaseLines.Select(l => l.Element("Amount").Element("Value").Value));
             Assert.Equal("A", purchaseLines[3].Element("VATType").Value);
+
+            var withoutConfig = await Bookings(SoftwareService.ExactOnline_XML_FileService, BookingType.Sales);
+            Assert.Equal(2, Xml(withoutConfig).Descendants("GLTransactionLine").Count(l => l.Attribute("line").Value == "9999"));
         }
 
         [Fact]
@@ -111,6 +119,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             Assert.Equal("2026-03-14", lines[0].Element("Date").Value);
             Assert.Equal("171.50", lines[0].Element("Amount").Element("Value").Value);
             Assert.Equal("-100.00", lines[1].Element("Amount").Element("Value").Value);
+            Assert.Equal(new[] { "1500", "1510" }, lines.Where(l => l.Attribute("line").Value == "9999").Select(l => l.Element("GLAccount").Attribute("code").Value));
 
             AssertName(purchase, "ExactOnlineIk", "xml");
             var purchaseLines = Xml(purchase).Descendants("GLTransactionLine").ToList();
@@ -137,6 +146,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             var purchaseLines = Xml(purchase).Descendants("GLTransactionLine").ToList();
             Assert.Equal(new[] { "-171.50", "100.00", "50.50", "21.00", "0" }, purchaseLines.Select(l => l.Element("Amount").Element("Value").Value));
             Assert.Equal("O", purchaseLines[3].Element("VATType").Value);
+
+            var withoutConfig = await Bookings(SoftwareService.ExactOnline_Dorvinix_XML_FileService, BookingType.Sales);
+            Assert.Equal(2, Xml(withoutConfig).Descendants("GLTransactionLine").Count(l => l.Attribute("line").Value == "9999"));
         }
 
         [Fact]

@@ -67,6 +67,13 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             Assert.Equal(new[] { BtwSoortModel.Hoog, BtwSoortModel.Geen }, boeking.Boekingsregels.Select(r => r.BtwSoort).ToArray());
             Assert.Equal(new[] { 21.00m, 0m }, boeking.Btw.Select(b => b.BtwBedrag));
             Assert.Equal(booking.Attachment, _administration.Bijlagen[boeking.Id]);
+
+            var consumer = await Service(BookingType.Sales).Book(TestBookings.Create("F2026-004", "1004"));
+
+            Assert.True(consumer.Valid, string.Join(", ", consumer.Errors));
+            var consument = _administration.Relaties.Single(r => r.Relatiecode == 1004);
+            Assert.Null(consument.BtwNummer);
+            Assert.Equal(consument.Id, _administration.Verkoopboekingen.Last().Klant.Id);
         }
 
         [Fact]

@@ -154,7 +154,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
                 foreach (var booking in details)
                 {
-                    bookingValues.Add(booking.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries));
+                    bookingValues.Add(booking.TrimEnd(';').Split(';'));
                 }
 
                 var workbook = new XLWorkbook();

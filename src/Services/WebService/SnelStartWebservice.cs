@@ -458,7 +458,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 Telefoon = relation.Telephone,
                 MobieleTelefoon = relation.Mobile,
                 Email = relation.Email,
-                BtwNummer = relation.VatNumber.Contains(".") ? relation.VatNumber.Replace(".", "") : relation.VatNumber,
+                BtwNummer = !string.IsNullOrEmpty(relation.VatNumber) && relation.VatNumber.Contains(".") ? relation.VatNumber.Replace(".", "") : relation.VatNumber,
                 Nonactief = false,
                 KvkNummer = relation.Kvk,
                 UblBestandAlsBijlage = false,

@@ -82,7 +82,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
             lijn.Add(Date);
             lijn.Add(FinYear);
             lijn.Add(FinPeriod);
-            lijn.Add(CreateGLAccount(bookingRule.Ledger));
+            lijn.Add(CreateGLAccount(bookingRule.Btw.Card));
             lijn.Add(new XElement("Description", booking.Description));
             lijn.Add(CreateAmountWithoutVat(bookingRule.Btw.Price.Value));
             return lijn;
