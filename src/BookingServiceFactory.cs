@@ -20,9 +20,9 @@ namespace CalvaDor.AccountancyBookingLibrary
                 case SoftwareService.cashfile:
                     return new CashFileService();
                 case SoftwareService.Snelstart_CSV_FileService:
-                    return new SnelstartFileService(config as FileType? ?? FileType.csv);
+                    return new SnelstartFileService(FileType.csv);
                 case SoftwareService.Snelstart_Excel_FileService:
-                    return new SnelstartFileService(config as FileType? ?? FileType.Excel);
+                    return new SnelstartFileService(FileType.Excel);
                 case SoftwareService.ExactOnline_XML_FileService:
                     return config is ExactOnlineFileServiceConfig exactOnlineConfig ? new ExactOnlineFileService(exactOnlineConfig) : new ExactOnlineFileService(false);
                 case SoftwareService.ExactOnline_MDL_XML_FileService:

@@ -30,7 +30,6 @@ namespace CalvaDor.AccountancyBookingLibrary.Entities
         ExactGlobe_AB_WebService,
         Muis_Webservice,
         snelstart_WebService,
-        Reeleezee_webservice,
-        Accountview_Webservice
+        Reeleezee_webservice
     }
 }

@@ -4,8 +4,6 @@ namespace CalvaDor.AccountancyBookingLibrary.Entities
     {
         None,
         Standard,
-        High,
-        Low,
-        Zero
+        High
     }
 }

@@ -36,7 +36,6 @@ namespace CalvaDor.TwinfieldApi.TwinfieldFinderService
     {
         public int field { get; set; }
         public int firstRow { get; set; }
-        public int maxRows { get; set; }
         public string[][] options { get; set; }
         public string pattern { get; set; }
         public string type { get; set; }

@@ -247,10 +247,7 @@ namespace SnelStart.B2B.V2.Client
 
         public Task<Response<InkoopFactuurModel[]>> GetAsync(string options)
         {
-            return _client.Answer(a => B2BClient.Ok(a.Inkoopboekingen
-                .Select(b => new InkoopFactuurModel { Id = b.Id, Factuurnummer = b.Factuurnummer, FactuurBedrag = b.Factuurbedrag, OpenstaandSaldo = b.Factuurbedrag })
-                .Where(f => f.OpenstaandSaldo != 0 && f.OpenstaandSaldo != f.FactuurBedrag)
-                .ToArray()));
+            return _client.Answer(a => B2BClient.Ok(a.Inkoopboekingen.Select(b => new InkoopFactuurModel()).ToArray()));
         }
     }
 }

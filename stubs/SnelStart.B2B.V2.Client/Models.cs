@@ -168,9 +168,5 @@ namespace SnelStart.B2B.V2.Client.Operations
 
     public class InkoopFactuurModel
     {
-        public Guid Id { get; set; }
-        public string Factuurnummer { get; set; }
-        public decimal FactuurBedrag { get; set; }
-        public decimal OpenstaandSaldo { get; set; }
     }
 }

@@ -23,7 +23,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
         }
 
         [Fact]
-        public async Task BtwCardIsCheckedUnlessDisabled()
+        public async Task MissingBtwCardIsRefused()
         {
             var service = BookingServiceFactory.Create(SoftwareService.Exact_CSV_FileService);
             var booking = TestBookings.Create("F2026-002");

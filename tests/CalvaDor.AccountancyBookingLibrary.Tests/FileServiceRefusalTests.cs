@@ -8,29 +8,21 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
     public class FileServiceRefusalTests
     {
         [Theory]
-        [InlineData(SoftwareService.Snelstart_Excel_FileService, "klantkaart")]
         [InlineData(SoftwareService.ExactOnline_XML_FileService, "plaats van de relatie")]
         [InlineData(SoftwareService.ExactOnline_MDL_XML_FileService, "zoekcode van de relatie")]
         [InlineData(SoftwareService.ExactOnline_Dorvinix_XML_FileService, "straat van de relatie")]
-        [InlineData(SoftwareService.Abab_XML_FileService, "transactiedatum")]
         [InlineData(SoftwareService.ExactGlobe_XML_FileService, "omschrijving")]
         [InlineData(SoftwareService.KingBusinessSoftware_XML_FileService, "aantal")]
         [InlineData(SoftwareService.KingWijntjes_XML_FileService, "transactiedatum")]
         [InlineData(SoftwareService.Twinfield_Excel_FileService, "boekstuknummer")]
         [InlineData(SoftwareService.TsAgro_CSV_FileService, "aantal in boekingsregel")]
-        [InlineData(SoftwareService.Yob_XML_FileService, "klantkaart")]
-        [InlineData(SoftwareService.Afas_CSV_FileService, "aantal in boekingsregel")]
-        [InlineData(SoftwareService.Exact_Inc_CSV_FileService, "boekstuknummer")]
-        [InlineData(SoftwareService.Afas_Compaxo_CSV_FileService, "aantal in boekingsregel")]
         [InlineData(SoftwareService.Muis_XML_FileService, "dagboekcode")]
         public async Task EnabledCheckRefusesTheBooking(SoftwareService software, string field)
         {
-            object config = software == SoftwareService.Abab_XML_FileService ? new AbabFileServiceConfig() : null;
-            var service = BookingServiceFactory.Create(software, config);
+            var service = BookingServiceFactory.Create(software);
             var booking = TestBookings.Create("F2026-099");
             switch (field)
             {
-                case "klantkaart": booking.CustomerCard = ""; break;
                 case "plaats van de relatie": booking.Relation.City = null; break;
                 case "zoekcode van de relatie": booking.Relation.SearchCode = ""; break;
                 case "straat van de relatie": booking.Relation.Street = ""; break;

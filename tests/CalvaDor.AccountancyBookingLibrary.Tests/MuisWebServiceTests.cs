@@ -43,7 +43,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             var service = Service(bookingType);
             var keepSessions = _server.KeepSessions;
             Assert.True((await service.ValidateConfigSettings()).Valid);
-            SpinWait.SpinUntil(() => _server.KeepSessions > keepSessions, TimeSpan.FromSeconds(10));
+            Assert.True(SpinWait.SpinUntil(() => _server.KeepSessions > keepSessions, TimeSpan.FromSeconds(10)), "Geen keep-alive na het inloggen");
             return service;
         }
 

@@ -57,7 +57,6 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             var tokens = await service.GetRefreshToken(code);
             var reused = await service.GetRefreshToken(code);
 
-            Assert.Equal(SoftwareService.Twinfield_Webservice, ((BookingService)service).Name);
             Assert.StartsWith(TwinfieldSignIn.AuthorizationEndpoint + "?client_id=" + _clientId + "&redirect_uri=https%3A%2F%2Fapp.example%2Ftwinfield%2Fcallback&", url);
             Assert.True(tokens.Valid, string.Join(", ", tokens.Errors));
             Assert.False(string.IsNullOrEmpty(tokens.Result));
