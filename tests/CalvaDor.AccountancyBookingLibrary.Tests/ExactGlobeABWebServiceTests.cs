@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 using CalvaDor.AccountancyBookingLibrary.Entities;
 using CalvaDor.AccountancyBookingLibrary.Interfaces;
@@ -45,18 +46,22 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             var logger = new RecordingLogger();
             ((IHasLogger)service).SetLogger(logger);
 
-            var result = await service.Book(TestBookings.Create("F2026-001"));
+            var booking = TestBookings.Create("F2026-001");
+            booking.DueDate = new DateTime(2026, 4, 28);
+
+            var result = await service.Book(booking);
 
             Assert.True(result.Valid, string.Join(", ", result.Errors));
             var transaction = _server.SalesTransactions.Single();
             Assert.Equal("DEB001", (string)transaction["Debiteur"]);
             Assert.Equal("2026-001", (string)transaction["OnzeReferentie"]);
             Assert.Equal("2026-03-14", (string)transaction["FactuurDatum"]);
-            Assert.Equal("2026-04-13", (string)transaction["Vervaldatum"]);
+            Assert.Equal("2026-04-28", (string)transaction["Vervaldatum"]);
             Assert.Equal(new[] { "8000", "8100" }, transaction["Line"].Select(l => (string)l["GrootboekRekening"]));
             Assert.Equal(new[] { 100.00m, 50.50m }, transaction["Line"].Select(l => (decimal)l["Nettobedrag"]));
             Assert.Equal(new[] { "2", "0" }, transaction["Line"].Select(l => (string)l["BTWCode"]));
             Assert.Contains("SalesTransaction", logger.Logged);
+            Assert.DoesNotContain(Convert.ToBase64String(Encoding.ASCII.GetBytes("apiuser:wachtwoord")), logger.Logged);
         }
 
         [Fact]
@@ -82,9 +87,10 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
         }
 
         [Fact]
-        public async Task CreditorsArePut()
+        public async Task CreditorsArePutAndARefusalIsInvalid()
         {
             var service = (IRelationService)Service(BookingType.Purchase);
+            var wrongPassword = (IRelationService)Service(BookingType.Purchase, "fout");
 
             var result = await service.CreateRelationFile(new List<Relation>
             {
@@ -98,6 +104,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             Assert.Equal("Kurkenfabriek Noord", (string)_server.Creditors["CRE002"]["Naam"]);
             Assert.Equal("Dorpsstraat 12", (string)_server.Creditors["CRE002"]["AdresRegel1"]);
             Assert.Equal("NL91ABNA0417164300", (string)_server.Creditors["CRE002"]["Bankrekening"]);
+            var refused = await wrongPassword.CreateRelationFile(new List<Relation> { TestBookings.CreateRelation("CRE003", "Flessen BV") });
+            Assert.False(refused.Valid);
+            Assert.Equal("Fout bij aanmaken crediteur Flessen BV", refused.Errors.Last());
         }
 
         [Fact]
@@ -125,7 +134,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
 
             public int LogData(int? logId, string name, string bookingType, int adminId, object data)
             {
-                Logged += $"{name};{data?.GetType().Name}\n";
+                Logged += $"{name};{data?.GetType().Name};{data}\n";
                 return 1;
             }
         }

@@ -63,7 +63,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
         }
 
         [Fact]
-        public async Task BookingsWithoutBtwCardBecomeJournalPostsPerRuleAndAMissingCreditorIsCreated()
+        public async Task BookingsWithoutBtwCardBecomeOneJournalPostEachAndAMissingCreditorIsCreated()
         {
             var sales = await LoggedIn(BookingType.Sales);
             var purchase = await LoggedIn(BookingType.Purchase);
@@ -79,12 +79,12 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             Assert.Equal(new[] { "DEB001" }, _server.Tables["DEB"].Rows.Cast<DataRow>().Select(r => (string)r["NR"]));
             var creditor = _server.Tables["CRE"].Rows.Cast<DataRow>().Single();
             Assert.Equal(new[] { "CRE001", "Wijnhandel De Kurk", "Utrecht" }, new[] { creditor["NR"], creditor["NAAM"], creditor["PLAATS"] });
-            Assert.Equal(4, _server.Journaalposten.Count);
+            Assert.Equal(2, _server.Journaalposten.Count);
             var first = _server.Journaalposten[0].Rows[0];
             Assert.Equal(new object[] { "2026", "3", "70", "DEB001", "8000", "2", "100.00", "21.00", "14-03-2026", "F2026-001" },
                 new[] { "JR", "PN", "DAGB", "REK", "TEGREK", "BTW", "BEDRBOEK", "BEDRBTW", "DAT", "FACT" }.Select(c => first[c]));
-            Assert.Equal("8100", _server.Journaalposten[1].Rows[0]["TEGREK"]);
-            Assert.Equal("CRE001", _server.Journaalposten[2].Rows[0]["REK"]);
+            Assert.Equal(new[] { "8000", "8100" }, _server.Journaalposten[0].Rows.Cast<DataRow>().Select(r => (string)r["TEGREK"]));
+            Assert.Equal("CRE001", _server.Journaalposten[1].Rows[0]["REK"]);
             ((IDisposable)sales).Dispose();
             ((IDisposable)purchase).Dispose();
         }

@@ -276,7 +276,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 RapportageDatum = (booking.TransactionDate != null) ? booking.TransactionDate.Value.ToString("yyyy-MM-dd") : booking.InvoiceDate.Value.ToString("yyyy-MM-dd"),
                 Betalingsconditie = booking.Relation?.PaymentTerm,
                 Dagboek = booking.JournalCode,
-                Vervaldatum = booking.InvoiceDate.Value.AddDays(30).ToString("yyyy-MM-dd"),
+                Vervaldatum = (booking.DueDate ?? booking.InvoiceDate.Value.AddDays(30)).ToString("yyyy-MM-dd"),
                 Line = new List<Line>()
             };
             List<Line> list = new List<Line>();
@@ -487,6 +487,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                             Result resNew = UpdateRelationCredAsync(relation).GetAwaiter().GetResult();
                             if (resNew.Errors.Any())
                             {
+                                result.Valid = false;
                                 result.Errors.AddRange(resNew.Errors);
                             }
                         }
@@ -572,7 +573,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
 
                 request.Content = new StringContent(json, Encoding.UTF8, "application/json");
 
-                _Logger?.LogData(logId, $"{Name} : PostRequest", BookingType.ToString(), _exactGlobeABConfig.AdminId, request);
+                _Logger?.LogData(logId, $"{Name} : PostRequest", BookingType.ToString(), _exactGlobeABConfig.AdminId, json);
 
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                 var response = await Client.SendAsync(request);
@@ -622,7 +623,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 request.Content = new StringContent(json, Encoding.UTF8, "application/json");
 
                 _Logger?.LogData(logId, $"{Name} : PutRequest", BookingType.ToString(), _exactGlobeABConfig.AdminId,
-                    request);
+                    json);
 
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                 var response = await Client.SendAsync(request);

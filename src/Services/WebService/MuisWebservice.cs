@@ -111,24 +111,26 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
         {
             Result response = new Result { Valid = true };
 
+            DataSet record = new DataSet();
+            // BOE
+            DataTable boe = new DataTable();
+            boe.TableName = "BOE";
+            boe.Columns.Add("JR", typeof(string));
+            boe.Columns.Add("PN", typeof(string));
+            boe.Columns.Add("DAGB", typeof(string));
+            boe.Columns.Add("REK", typeof(string));
+            boe.Columns.Add("TEGREK", typeof(string));
+            boe.Columns.Add("BTW", typeof(string));
+            boe.Columns.Add("BEDRBOEK", typeof(string));
+            boe.Columns.Add("BEDRBTW", typeof(string));
+            boe.Columns.Add("DAT", typeof(string));
+            boe.Columns.Add("OMSCHR", typeof(string));
+            boe.Columns.Add("BOEKSTUK", typeof(string));
+            boe.Columns.Add("FACT", typeof(string));
+            record.Tables.Add(boe);
+
             foreach (BookingRule bookingrule in booking.BookingRules)
             {
-                DataSet record = new DataSet();
-                // BOE
-                DataTable boe = new DataTable();
-                boe.TableName = "BOE";
-                boe.Columns.Add("JR", typeof(string));
-                boe.Columns.Add("PN", typeof(string));
-                boe.Columns.Add("DAGB", typeof(string));
-                boe.Columns.Add("REK", typeof(string));
-                boe.Columns.Add("TEGREK", typeof(string));
-                boe.Columns.Add("BTW", typeof(string));
-                boe.Columns.Add("BEDRBOEK", typeof(string));
-                boe.Columns.Add("BEDRBTW", typeof(string));
-                boe.Columns.Add("DAT", typeof(string));
-                boe.Columns.Add("OMSCHR", typeof(string));
-                boe.Columns.Add("BOEKSTUK", typeof(string));
-                boe.Columns.Add("FACT", typeof(string));
                 DataRow boeData = boe.NewRow();
                 boeData["JR"] = PeriodYear;
                 boeData["PN"] = Period;
@@ -143,23 +145,21 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 boeData["OMSCHR"] = booking.Description;
                 boeData["FACT"] = booking.InvoiceNumber;
                 boe.Rows.Add(boeData);
-                record.Tables.Add(boe);
+            }
 
-                CreateJournaalpostResponse createJournaal = await MuisClient.CreateJournaalpostAsync(new CreateJournaalpostRequest
-                {
-                    PartnerKey = SubscriptionKey,
-                    Omgevingscode = AdministrationKey,
-                    SessionId = SessionID,
-                    Journaalpost = record
-                });
+            CreateJournaalpostResponse createJournaal = await MuisClient.CreateJournaalpostAsync(new CreateJournaalpostRequest
+            {
+                PartnerKey = SubscriptionKey,
+                Omgevingscode = AdministrationKey,
+                SessionId = SessionID,
+                Journaalpost = record
+            });
 
-                if (!createJournaal.CreateJournaalpostResult)
-                {
-                    response.Errors.Add("Fout bij aanmaken journalpost");
-                    response.Errors.Add(createJournaal.Foutmelding);
-                    response.Valid = false;
-                    break;
-                }
+            if (!createJournaal.CreateJournaalpostResult)
+            {
+                response.Errors.Add("Fout bij aanmaken journalpost");
+                response.Errors.Add(createJournaal.Foutmelding);
+                response.Valid = false;
             }
             
             return response;
@@ -464,12 +464,18 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
 
         private async void KeepSessionAlive(object state)
         {
-            KeepSessionResponse KeepAlive = await MuisClient.KeepSessionAsync(new KeepSessionRequest
+            try
             {
-                PartnerKey = SubscriptionKey,
-                Omgevingscode = AdministrationKey,
-                SessionId = SessionID
-            });
+                KeepSessionResponse KeepAlive = await MuisClient.KeepSessionAsync(new KeepSessionRequest
+                {
+                    PartnerKey = SubscriptionKey,
+                    Omgevingscode = AdministrationKey,
+                    SessionId = SessionID
+                });
+            }
+            catch (Exception)
+            {
+            }
         }
 
         #endregion
@@ -484,6 +490,16 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 Omgevingscode = AdministrationKey,
                 SessionId = SessionID
             });
+
+            if (!logout.LogoutResult)
+            {
+                response.Valid = false;
+                response.Errors.Add(logout.Foutmelding);
+            }
+            else
+            {
+                Timer?.Dispose();
+            }
 
             return response;
         }

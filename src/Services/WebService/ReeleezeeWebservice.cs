@@ -100,11 +100,14 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
 
             // maak eerst de leverancier aan
             XDocument im = GenerateImport(GenerateVendor(b.Relation), "Reactivate");
-            await ImportAtWebservice(im);
+            response = await ImportAtWebservice(im);
 
             // de factuur
-            var import = GenerateImport(GeneratePurchaseinvoice(b), "Reject");
-            response = await ImportAtWebservice(import);
+            if (response.Valid)
+            {
+                var import = GenerateImport(GeneratePurchaseinvoice(b), "Reject");
+                response = await ImportAtWebservice(import);
+            }
 
             return response;
         }
@@ -113,7 +116,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
         {
             var response = new Result() { Valid = true };
             var doc = import.ToXmlDocument();
-            var result = await ReeleezeeSoapClient.ImportAsync(Config.UserName, Config.Password, System.Text.Encoding.Default.GetBytes(doc.OuterXml), false);
+            var result = await ReeleezeeSoapClient.ImportAsync(Config.UserName, Config.Password, System.Text.Encoding.UTF8.GetBytes(doc.OuterXml), false);
 
             XmlDocument resultdocument = new XmlDocument();
             MemoryStream stream = new MemoryStream(result.ImportResult);

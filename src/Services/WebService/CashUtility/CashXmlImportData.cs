@@ -49,14 +49,14 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.CashUtility
 
 			cashElement.Add(r101Element);
 
-			return ("<?xml version=\"1.0\">" + cashElement.ToString()).ToBase64();
+			return ("<?xml version=\"1.0\"?>" + cashElement.ToString()).ToBase64();
 		}
 
 		public static string CreateImportDataBooking(Booking booking, BookingType bookingType)
 		{
 			XElement cashElement = CashSharedUtility.CreateImportDataBookingXML(booking, bookingType);
 
-			return ("<?xml version=\"1.0\">" + cashElement.ToString()).ToBase64();
+			return ("<?xml version=\"1.0\"?>" + cashElement.ToString()).ToBase64();
 		}
 
 		#endregion
