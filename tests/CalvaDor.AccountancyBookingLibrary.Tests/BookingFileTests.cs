@@ -53,6 +53,11 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             AssertName(purchase, "SNELSTART_JP_Inkoop", "csv");
             Assert.Equal("1300;F2026-001;2026-03-14;1300;0;171.50;F2026-001;Levering wijn F2026-001;DEB001;F2026-001;", Lines(purchase)[1]);
             Assert.Equal("1300;F2026-001;2026-03-14;8100;50.50;0;F2026-001;Levering wijn F2026-001;DEB001;F2026-001;", Lines(purchase)[4]);
+
+            var semicolon = TestBookings.Create("F2026-003");
+            semicolon.Description = "Levering wijn; fust retour";
+            var line = Lines(await Bookings(SoftwareService.Snelstart_CSV_FileService, BookingType.Sales, null, semicolon))[1];
+            Assert.Equal("1300;F2026-003;2026-03-14;1300;171.50;0;F2026-003;Levering wijn, fust retour;DEB001;F2026-003;", line);
         }
 
         [Fact]
@@ -140,6 +145,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             var lines = transaction.Elements("GLTransactionLine").ToList();
             Assert.Equal(new[] { "171.50", "-100.00", "-50.50", "-21.00", "0" }, lines.Select(l => l.Element("Amount").Element("Value").Value));
             Assert.Equal("21", lines[1].Element("ForeignAmount").Element("VATPercentage").Value);
+            Assert.Equal("-21.00", lines[1].Element("ForeignAmount").Element("VATAmount").Value);
             Assert.Equal("A", lines[3].Element("VATType").Value);
 
             AssertName(purchase, "ExactOnlineIk", "xml");
@@ -207,6 +213,23 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             var purchaseEntry = Xml(purchase).Descendants("GLEntry").Single();
             Assert.Equal("I", purchaseEntry.Element("Journal").Attribute("type").Value);
             Assert.Equal("DEB001", purchaseEntry.Element("FinEntryLine").Element("Creditor").Attribute("code").Value);
+
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("nl-NL");
+            try
+            {
+                var withoutPeriod = BookingServiceFactory.Create(SoftwareService.ExactGlobe_XML_FileService);
+                var booking = TestBookings.Create("F2026-002");
+                booking.BookingRules[0].Amount = 1.5m;
+                Assert.True((await withoutPeriod.Book(booking)).Valid);
+                var line = Xml(((Interfaces.IFileService)withoutPeriod).CreateFile()).Descendants("FinEntryLine").First();
+                Assert.Null(line.Element("FinPeriod").Attribute("number"));
+                Assert.Equal("1.5", line.Element("Quantity").Value);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -325,6 +348,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             Assert.Equal("2026-03-15", lines[0].Element("inv_date").Value);
             Assert.Equal("1500", lines[0].Element("vat_code").Value);
             Assert.Equal("21.00", lines[0].Element("vat_amt").Value);
+            Assert.Equal(new[] { "121.00", "50.50" }, lines.Select(l => l.Element("amount").Value));
 
             AssertName(purchase, "Yob-ik", "xml");
             Assert.Equal(2, Xml(purchase).Root.Elements("transact").Count());
@@ -361,6 +385,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             Assert.Equal(2, invoices.Count);
             Assert.Equal("2026-03-14", invoices[0].Element("Header").Element("DocumentDate").Value);
             Assert.Equal(new[] { "100.00", "50.50" }, invoices.Select(i => i.Element("Header").Element("Price").Value));
+            Assert.Equal("0", invoices[0].Element("Header").Element("PriceIncudeVat").Value);
             Assert.Equal("DEB001", invoices[0].Element("Customer").Element("ID").Value);
 
             AssertName(purchase, "Reeleezee-ik", "xml");
@@ -453,7 +478,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             var rows = Xml(sales).Root.Elements("boe").ToList();
             Assert.Equal(new[] { "8000", "8100" }, rows.Select(r => r.Element("tegrek").Value));
             Assert.Equal("DEB001", rows[0].Element("deb").Value);
-            Assert.Equal("171.50", rows[0].Element("bedr").Value);
+            Assert.Equal(new[] { "121.00", "50.50" }, rows.Select(r => r.Element("bedr").Value));
             Assert.Equal("-21.00", rows[0].Element("bedrbtw").Value);
             Assert.Equal("2026-03-14", rows[0].Element("dat").Value);
             Assert.Equal("2026", rows[0].Element("jr").Value);
@@ -462,7 +487,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             AssertName(purchase, "Muis-ik", "xml");
             var purchaseRow = Xml(purchase).Root.Elements("boe").First();
             Assert.Equal("DEB001", purchaseRow.Element("cre").Value);
-            Assert.Equal("-171.50", purchaseRow.Element("bedr").Value);
+            Assert.Equal("-121.00", purchaseRow.Element("bedr").Value);
             Assert.Equal("21.00", purchaseRow.Element("bedrbtw").Value);
         }
 

@@ -372,8 +372,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                 }
                 headers.Append("\r\n");
                 
-                Bookings.Insert(0, headers.ToString());
-                result.Bytes = Encoding.UTF8.GetBytes(string.Concat(Bookings));
+                result.Bytes = Encoding.UTF8.GetBytes(headers + string.Concat(Bookings));
             }
             catch (Exception)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Threading.Tasks;
 using System.Xml.Linq;
@@ -140,7 +141,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         private static XElement CreateFinPeriod(int? period)
         {
             return new XElement("FinPeriod",
-                new XAttribute("number", period));
+                period == null ? null : new XAttribute("number", period));
         }
 
         private static XElement CreateFinReferences(string invoiceNumber)
@@ -170,7 +171,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
         private static XElement CreateQuantity(decimal amount)
         {
-            return new XElement("Quantity", amount.ToString("0.##"));
+            return new XElement("Quantity", amount.ToString("0.##", CultureInfo.InvariantCulture));
         }
 
         private static XElement CreateAmountWithCheck(decimal price, string btwCode)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Threading.Tasks;
 using System.Xml.Linq;
@@ -111,6 +112,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                     element11.Add(element);
                 }
 
+                JOURNAALPOST.Elements("JOURNAALREGELS").Remove();
                 JOURNAALPOST.Add(element11);
 
                 element10.Add(JOURNAALPOST);
@@ -279,7 +281,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         /// <returns></returns>
         private static XElement CreateJR_AANTAL(decimal amount)
         {
-            return new XElement("JR_AANTAL", $"{amount:0.##}");
+            return new XElement("JR_AANTAL", amount.ToString("0.##", CultureInfo.InvariantCulture));
         }
 
         // De hulpregels worden in een element geplaast

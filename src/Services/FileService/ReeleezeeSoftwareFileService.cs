@@ -86,7 +86,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
             header.Add(new XElement("ReferenceNumber", booking.InvoiceNumber));
             header.Add(new XElement("Status", 2));
             header.Add(new XElement("Price", bookingRule.PriceExclusive));
-            header.Add(new XElement("PriceIncudeVat", 1));
+            header.Add(new XElement("PriceIncudeVat", 0));
             header.Add(new XElement("VatCode", bookingRule.Btw.Card));
 
             return header;

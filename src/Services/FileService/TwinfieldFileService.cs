@@ -58,7 +58,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                 booking.Relation.Code,
                 booking.InvoicePrice.ConvertToDotNumber(),
                 creditORdebit,
-                booking.Description.SetMaxLenght(40));
+                booking.Description?.Replace(";", ",").SetMaxLenght(40));
         }
         private string CreateSubLine(Booking booking, BookingRule bookingRule)
         {
@@ -74,7 +74,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                 bookingRule.Ledger,
                 bookingRule.PriceExclusive.ConvertToDotNumber(),
                 creditORdebit,
-                booking.Description.SetMaxLenght(40),
+                booking.Description?.Replace(";", ",").SetMaxLenght(40),
                 bookingRule.Btw.Card);
         }
         public FileResult CreateFile()

@@ -39,7 +39,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                 transact.Add(new XElement("inv_nr", booking.InvoiceNumber));
                 transact.Add(new XElement("acct_nr", bookingRule.Ledger));
                 transact.Add(new XElement("trn_desc", booking.Description));
-                transact.Add(new XElement("amount", booking.InvoicePrice));
+                transact.Add(new XElement("amount", bookingRule.PriceExclusive + bookingRule.Btw.Price));
                 transact.Add(new XElement("vat_code", bookingRule.Btw.Card));
                 transact.Add(new XElement("vat_amt", bookingRule.Btw.Price));
                 transact.Add(new XElement("cost_code"));

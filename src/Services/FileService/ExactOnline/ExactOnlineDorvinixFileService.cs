@@ -170,7 +170,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
 
         protected static XElement CreateFinPeriod(int? period)
         {
-            XElement element = new XElement("FinPeriod", new XAttribute("number", period));
+            XElement element = new XElement("FinPeriod", period == null ? null : new XAttribute("number", period));
             string emptyDate = string.Format("{0:yyyy-MM-dd}", new DateTime());
             element.Add(new XElement("DateStart", emptyDate));
             element.Add(new XElement("DateEnd", emptyDate));
@@ -221,7 +221,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
             XElement element = new XElement("Amount");
             element.Add(new XElement("Currency", new XAttribute("code", "EUR")));
             element.Add(new XElement("Value", !btw ? br.PriceExclusive.Value : br.Btw.Price));
-            element.Add(new XElement("VAT", new XAttribute("code", br.Btw.Code)));
+            element.Add(br.Btw?.Code == null ? null : new XElement("VAT", new XAttribute("code", br.Btw.Code)));
             element.Add(new XElement("VATBaseAmount", br.PriceExclusive.Value));
             return element;
         }
@@ -234,9 +234,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
                 element.Add(new XElement("Currency", new XAttribute("code", "EUR")));
                 element.Add(new XElement("Value", br.PriceExclusive.Value));
                 element.Add(new XElement("Rate", "1"));
-                element.Add(new XElement("VATPercentage", br.Btw.Percentage.HasValue ? br.Btw.Percentage : 0));
+                element.Add(new XElement("VATPercentage", br.Btw?.Percentage ?? 0));
                 element.Add(new XElement("VATBaseAmount", br.PriceExclusive.Value));
-                element.Add(new XElement("VATAmount", br.Btw.Price.Value));
+                element.Add(new XElement("VATAmount", br.Btw?.Price ?? 0));
                 element.Add(CreatePaymentDiscountAmount());
             }
             catch (Exception)
@@ -339,8 +339,6 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
                     bookingRule.PriceExclusive = bookingRule.PriceExclusive * reverse;
                 }
 
-                var GLTransactionLine = CreateGlTransactionLineBookingRule(bookingRule, FileLine);
-
                 if (bookingRule.Btw != null)
                 {
                     if (this.BookingType == BookingType.Sales)
@@ -359,6 +357,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
                     }
                 }
 
+                var GLTransactionLine = CreateGlTransactionLineBookingRule(bookingRule, FileLine);
                 FileLine++;
                 GLTransaction.Add(GLTransactionLine);
             }

@@ -175,7 +175,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
 
         protected static XElement CreateFinPeriod(int? period)
         {
-            var element = new XElement("FinPeriod", new XAttribute("number", period));
+            var element = new XElement("FinPeriod", period == null ? null : new XAttribute("number", period));
             var dt = $"{new DateTime():yyyy-MM-dd}";
 
             element.Add(new XElement("DateStart", dt));
