@@ -155,6 +155,12 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
 
             var withoutConfig = await Bookings(SoftwareService.ExactOnline_Dorvinix_XML_FileService, BookingType.Sales);
             Assert.Equal(2, Xml(withoutConfig).Descendants("GLTransactionLine").Count(l => l.Attribute("line").Value == "9999"));
+
+            var withoutVatData = TestBookings.Create("F2026-002");
+            withoutVatData.BookingRules[1].Btw = new Btw { Card = "1510" };
+            var line = Xml(await Bookings(SoftwareService.ExactOnline_Dorvinix_XML_FileService, BookingType.Sales, config, withoutVatData)).Descendants("GLTransactionLine").ElementAt(2);
+            Assert.Null(line.Element("Amount").Element("VAT"));
+            Assert.Equal("0", line.Element("ForeignAmount").Element("VATAmount").Value);
         }
 
         [Fact]
