@@ -4,6 +4,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Entities
     {
         None,
         Standard,
-        High
+        High,
+        Low
     }
 }

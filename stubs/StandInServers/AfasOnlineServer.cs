@@ -24,6 +24,7 @@ namespace StandInServers
         public List<JObject> SalesJournalEntries { get; } = new List<JObject>();
         public List<JObject> PurchaseJournalEntries { get; } = new List<JObject>();
         public Dictionary<string, byte[]> Blobs { get; } = new Dictionary<string, byte[]>();
+        public bool LookupsFail { get; set; }
 
         public string AddLedgerAccount(string administrationId, string number)
         {
@@ -52,6 +53,10 @@ namespace StandInServers
             {
                 return new Reply(401, "{\"message\":\"unauthorized\"}");
             }
+            if (LookupsFail && request.Method == "GET")
+            {
+                return new Reply(503, "{\"message\":\"service unavailable\"}");
+            }
 
             switch (route)
             {
@@ -64,7 +69,7 @@ namespace StandInServers
                 case "POST /api/organisation":
                     return CreateOrganisation(JObject.Parse(request.Text));
                 case "POST /api/salesjournalentry":
-                    return Keep(SalesJournalEntries, JObject.Parse(request.Text), "JournalEntryItems");
+                    return Keep(SalesJournalEntries, JObject.Parse(request.Text), "InvoiceLine");
                 case "POST /api/purchasejournalentry":
                     return Keep(PurchaseJournalEntries, JObject.Parse(request.Text), "InvoiceLine");
             }

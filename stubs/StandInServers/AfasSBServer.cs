@@ -26,6 +26,7 @@ namespace StandInServers
 
         public string AccessToken { get; private set; }
         public int TokensIssued { get; private set; }
+        public bool LookupsFail { get; set; }
         public List<JObject> Administrations { get; } = new List<JObject>();
         public List<JObject> LedgerAccounts { get; } = new List<JObject>();
         public List<JObject> Organisations { get; } = new List<JObject>();
@@ -72,6 +73,10 @@ namespace StandInServers
             if (AccessToken == null || request.Headers["Authorization"] != "Bearer " + AccessToken)
             {
                 return new Reply(401, "{\"message\":\"Unauthorized\"}");
+            }
+            if (LookupsFail && request.Method == "GET")
+            {
+                return new Reply(503, "{\"message\":\"Service Unavailable\"}");
             }
 
             var filter = request.Query["Filter"];

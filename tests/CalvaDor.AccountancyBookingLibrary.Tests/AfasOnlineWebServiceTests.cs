@@ -54,21 +54,25 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
 
             Assert.True((await service.ValidateConfigSettings()).Valid);
             var result = await service.Book(booking);
+            var withoutAttachment = await service.Book(TestBookings.Create("F2026-004"));
 
             Assert.True(result.Valid, string.Join(", ", result.Errors));
+            Assert.True(withoutAttachment.Valid, string.Join(", ", withoutAttachment.Errors));
             var customer = _server.Organisations.Single();
             Assert.Equal("DEB001", (string)customer["ExternalId"]);
             Assert.Equal("Wijnhandel De Kurk", (string)customer["Name"]);
-            var entry = _server.SalesJournalEntries.Single();
+            var entry = _server.SalesJournalEntries[0];
             Assert.Equal((string)customer["RelationId"], (string)entry["RelationId"]);
+            Assert.Equal("organisation", (string)entry["RelationType"]);
             Assert.Equal("F2026-001", (string)entry["InvoiceNumber"]);
             Assert.Equal("2026-03-14", (string)entry["InvoiceDate"]);
-            var items = entry["JournalEntryItems"].ToList();
+            var items = entry["InvoiceLine"].ToList();
             Assert.Equal(new[] { _ledger8000, _ledger8100 }, items.Select(i => (string)i["LedgerAccountId"]));
             Assert.Equal(new[] { _vatHigh, _vatZero }, items.Select(i => (string)i["VatType"]));
             Assert.Equal(new[] { 100.00m, 50.50m }, items.Select(i => (decimal)i["Amount"]));
             Assert.Equal(new[] { 21.00m, 0m }, items.Select(i => (decimal)i["VatAmount"]));
             Assert.Equal(booking.Attachment, _server.Blobs[(string)items[0]["Attachments"]]);
+            Assert.Null((string)_server.SalesJournalEntries[1]["InvoiceLine"][0]["Attachments"]);
         }
 
         [Fact]
@@ -77,7 +81,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             var relations = await ((IRelationService)Service(BookingType.Purchase)).CreateRelationFile(new List<Relation> { TestBookings.CreateRelation("CRE001", "Wijngaard Zuid") });
             var service = Service(BookingType.Purchase);
 
-            var result = await service.Book(TestBookings.Create("IF2026-7", "CRE001"));
+            var booking = TestBookings.Create("IF2026-7", "CRE001");
+            booking.BookingRules.Add(new BookingRule { Ledger = "8100", PriceExclusive = 10.00m, Amount = 1, Btw = new Btw { Card = "1520", Code = "1", Price = 0.90m, Percentage = 9 } });
+            var result = await service.Book(booking);
 
             Assert.True(relations.Valid);
             Assert.True(result.Valid, string.Join(", ", result.Errors));
@@ -87,9 +93,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             Assert.Equal("IF2026-7", (string)entry["InvoiceNumber"]);
             Assert.Equal("2026-04-13", (string)entry["DueDate"]);
             var lines = entry["InvoiceLine"].ToList();
-            Assert.Equal(new[] { _ledger8000, _ledger8100 }, lines.Select(l => (string)l["LedgerAccountId"]));
-            Assert.Equal(new[] { 100.00m, 50.50m }, lines.Select(l => (decimal)l["AmountExcludingVat"]));
-            Assert.Equal(new[] { "high", "none" }, lines.Select(l => (string)l["VatType"]));
+            Assert.Equal(new[] { _ledger8000, _ledger8100, _ledger8100 }, lines.Select(l => (string)l["LedgerAccountId"]));
+            Assert.Equal(new[] { 100.00m, 50.50m, 10.00m }, lines.Select(l => (decimal)l["AmountExcludingVat"]));
+            Assert.Equal(new[] { "high", "none", "low" }, lines.Select(l => (string)l["VatType"]));
         }
 
         [Fact]
@@ -123,6 +129,11 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             Assert.Equal("info@example.nl", (string)_server.Organisations[1]["EmailAddress"]);
             Assert.Equal("NL91ABNA0417164300", (string)_server.Organisations[1]["bankAccount"]["iban"]);
             Assert.StartsWith("Er is iets misgegaan bij vinden of aanmaken van relatie, reden:", result.Errors.Single());
+
+            _server.LookupsFail = true;
+            var lookupFailed = await service.CreateRelationFile(new List<Relation> { TestBookings.CreateRelation("DEB004", "Wijnkelder Oost") });
+            Assert.False(lookupFailed.Valid);
+            Assert.Equal(2, _server.Organisations.Count);
         }
 
         [Fact]

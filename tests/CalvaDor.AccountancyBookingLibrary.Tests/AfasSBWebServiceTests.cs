@@ -128,6 +128,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
 
             var result = await service.Book(TestBookings.Create("IF-1", "CRE001"));
             var refused = await service.Book(unknownLedger);
+            _server.LookupsFail = true;
+            var lookupFailed = await service.Book(unknownLedger);
 
             Assert.True(result.Valid, string.Join(", ", result.Errors));
             var entry = _server.PurchaseJournalEntries.Single();
@@ -136,6 +138,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             Assert.Equal(new[] { 100.00m, 50.50m }, entry["InvoiceLine"].Select(l => (decimal)l["AmountExcludingVat"]));
             Assert.False(refused.Valid);
             Assert.Equal(new[] { "Grootboek '4999' niet gevonden in AFAS SB." }, refused.Errors);
+            Assert.StartsWith("Er is iets mis gegaan bij opzoeken van grootboek '4999' in AFAS SB:", lookupFailed.Errors.Single());
+            Assert.Single(_server.PurchaseJournalEntries);
         }
 
         [Fact]
@@ -145,6 +149,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             var person = TestBookings.CreateRelation("DEB003", "Jan de Vries");
             person.ContactPerson = "Jan de Vries";
             var relations = new List<Relation> { TestBookings.CreateRelation("DEB001", "Wijnhandel De Kurk"), person };
+            relations[0].HouseNumber = "12A";
 
             var first = await service.CreateRelationFile(relations);
             var second = await service.CreateRelationFile(relations);
@@ -154,9 +159,16 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             var organisation = _server.Organisations.Single();
             Assert.Equal("Wijnhandel De Kurk", (string)organisation["Name"]);
             Assert.Equal("1234AB", (string)organisation["Addresses"][0]["PostalZone"]);
+            Assert.Equal(new[] { "12", "A" }, new[] { (string)organisation["Addresses"][0]["HouseNumber"], (string)organisation["Addresses"][0]["HouseNumberAddition"] });
             var created = _server.Persons.Single();
             Assert.Equal("DEB003", (string)created["ExternalId"]);
             Assert.Equal("Vries", (string)created["LastName"]);
+
+            _server.LookupsFail = true;
+            var withoutCode = TestBookings.CreateRelation(null, "Slijterij Het Vat");
+            var lookupFailed = await service.CreateRelationFile(new List<Relation> { TestBookings.CreateRelation("DEB004", "Wijnkelder Oost"), withoutCode });
+            Assert.Equal(2, lookupFailed.Errors.Count);
+            Assert.Single(_server.Organisations);
         }
     }
 }

@@ -141,9 +141,10 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
             if (CheckedContacts.ContainsKey(customerCard))
             {
                 response.Valid = true;
-                response.Errors.Add($"Klant nummer {customerCard} komt niet voor");
                 return response;
             }
+            response.Valid = false;
+            response.Errors.Add($"Klant nummer {customerCard} komt niet voor");
             return response;
         }
 
@@ -330,7 +331,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 AddressLine1 = relation.Street + " " + relation.HouseNumber,
             };
 
-            accountant.AddressLine1 = relation.ZipCode ?? "";
+            accountant.AddressLine2 = relation.ZipCode ?? "";
             accountant.Email = relation.Email;
             accountant.Name = relation.Name;
             accountant.Phone = relation.Telephone;

@@ -131,13 +131,14 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                     {
                         AdministrationId = administrationId,
                         RelationId = debtorId,
+                        RelationType = "organisation",
                         InvoiceDate = request.Date.ToString("yyyy-MM-dd"),
                         DueDate = request.DueDate.ToString("yyyy-MM-dd"),
                         InvoiceNumber = request.InvoiceNumber,
                         Description = request.Description,
                         Reference = request.Reference,
                         YourReference = request.YourReference,
-                        JournalEntryItems = processedLines
+                        InvoiceLine = processedLines
                     };
                 }
                 else
@@ -383,7 +384,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 VatAmount = line.VatAmount,
                 CostCenterId = costCenterId,
                 CostUnitId = costUnitId,
-                Attachments = index == 0 ? attachmentId.ToString() : null // Only attach to first line
+                Attachments = index == 0 && attachmentId != Guid.Empty ? attachmentId.ToString() : null // Only attach to first line
             };
 
             return lineObject;

@@ -53,7 +53,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasOnline
             catch (Exception ex)
             {
                 var innerException = ex.InnerException;
-                return null;
+                throw;
             }
         }
 
@@ -82,7 +82,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasOnline
             }
             catch
             {
-                return null;
+                throw;
             }
         }
 
@@ -141,7 +141,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasOnline
                 "4.0",
                 orgData);
 
-            if (organisationResponse?.Data.RelationId == null)
+            if (organisationResponse?.Data?.RelationId == null)
             {
                 throw new Exception("Failed to create organisation - no RelationId returned");
             }

@@ -233,8 +233,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
                     }
                     else if (parsedHouseNumber is string strVal)
                     {
-                        houseNumber = 0;
-                        houseNumberAddition = strVal;
+                        var numberMatch = Regex.Match(strVal, @"^(\d{1,9})[\s\-]?(.*)$");
+                        houseNumber = numberMatch.Success ? int.Parse(numberMatch.Groups[1].Value) : 0;
+                        houseNumberAddition = numberMatch.Success ? numberMatch.Groups[2].Value : strVal;
                     }
                 }
                 else
@@ -318,8 +319,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
                     }
                     else if (parsedHouseNumber is string strVal)
                     {
-                        houseNumber = 0;
-                        houseNumberAddition = strVal;
+                        var numberMatch = Regex.Match(strVal, @"^(\d{1,9})[\s\-]?(.*)$");
+                        houseNumber = numberMatch.Success ? int.Parse(numberMatch.Groups[1].Value) : 0;
+                        houseNumberAddition = numberMatch.Success ? numberMatch.Groups[2].Value : strVal;
                     }
                 }
                 else

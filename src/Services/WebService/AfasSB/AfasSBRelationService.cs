@@ -159,7 +159,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
             catch (Exception ex)
             {
                 LogDebug($"FindRelationByExternalIdAsync EXCEPTION voor '{externalId}': {ex.Message}", ex);
-                return null;
+                throw;
             }
 
             return null;
@@ -265,7 +265,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
             catch (Exception ex)
             {
                 LogDebug($"FindRelationByNameAsync EXCEPTION voor '{name}': {ex.Message}", ex);
-                return null;
+                throw;
             }
 
             return null;

@@ -549,6 +549,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
                         catch (Exception ex)
                         {
                             LogDebug($"EXCEPTION bij grootboek '{rule.Ledger}': {ex.Message}");
+                            errorText = $"Er is iets mis gegaan bij opzoeken van grootboek '{rule.Ledger}' in AFAS SB: {ex.Message}";
+                            break;
                         }
                     }
                 }
