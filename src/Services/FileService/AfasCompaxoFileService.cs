@@ -444,7 +444,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
                 foreach (var relation in relations)
                 {
-                    relationItem = "\"" + relation.Code + "\";\"" + relation.Name + "\";\"" + relation.Street + " " + relation.HouseNumber + "\";\"" + relation.ZipCode + "\";\"" + relation.City + "\";\"" + relation.SearchCode + "\";";
+                    relationItem = "\"" + relation.Code + "\";\"" + relation.Name?.Replace("\"", "\"\"") + "\";\"" + relation.Street?.Replace("\"", "\"\"") + " " + relation.HouseNumber + "\";\"" + relation.ZipCode + "\";\"" + relation.City?.Replace("\"", "\"\"") + "\";\"" + relation.SearchCode + "\";";
                     relationItem = relationItem + "\"" + relation.Telephone + "\";\"" + relation.Fax + "\";\"" + relation.Iban + "\";\"" + relation.VatNumber + "\";\"" + relation.Country + "\"\r\n";
 
                     relationItems.Add(relationItem);

@@ -20,7 +20,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
         private string CreateFormattedValue(object value)
         {
-            return string.Format("\"{0}\";", value);
+            return string.Format("\"{0}\";", value?.ToString().Replace("\"", "\"\""));
         }
 
         private string FileFormatPurchase(Booking booking)

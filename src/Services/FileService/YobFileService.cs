@@ -125,8 +125,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                 string rel_cust_item = String.Empty;
                 foreach (Relation relation in relations)
                 {
-                    rel_cust_item = "\"" + relation.Code + "\",\"" + relation.Name + "\",\"" + relation.Street + " " + relation.HouseNumber + "\",\"\",\"" +
-                                                         relation.ZipCode + "\",\"" + relation.City + "\",\"\",\"" + relation.SearchCode + "\",\"\",";
+                    rel_cust_item = "\"" + relation.Code + "\",\"" + relation.Name?.Replace("\"", "\"\"") + "\",\"" + relation.Street?.Replace("\"", "\"\"") + " " + relation.HouseNumber + "\",\"\",\"" +
+                                                         relation.ZipCode + "\",\"" + relation.City?.Replace("\"", "\"\"") + "\",\"\",\"" + relation.SearchCode + "\",\"\",";
                     rel_cust_item += "\"" + relation.Telephone + "\",\"" + relation.Fax + "\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"" + relation.Iban + "\",\"" + relation.Bic +
                                     "\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",,\"\"";
                     rel_cust_item += ",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",,\"\",\"" + relation.Email + "\",\"\",,,,,,,,,,\"\",\"" + relation.VatNumber +

@@ -21,7 +21,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.RelationServicesOnly
             string rowString = string.Empty;
             foreach (Relation relation in relations)
             {
-                rowString = $"\"{relation.Code}\",\"{relation.Name}\",\"{relation.Street} {relation.HouseNumber}\",\"\",\"{relation.ZipCode}\",\"{relation.City}\",\"{relation.Country}\",\"\",\"\"," +
+                rowString = $"\"{relation.Code}\",\"{relation.Name?.Replace("\"", "\"\"")}\",\"{relation.Street?.Replace("\"", "\"\"")} {relation.HouseNumber}\",\"\",\"{relation.ZipCode}\",\"{relation.City?.Replace("\"", "\"\"")}\",\"{relation.Country}\",\"\",\"\"," +
                             $"\"{relation.Telephone}\",\"{relation.Fax}\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",,\"\"" +
                             $",\"\",\"\",\"\",\"\",\"\",,\"\",\"\",\"{relation.Iban}\",\"{relation.Bic}\",,,,,,,,,,,\"{relation.VatNumber}\",\"\"" +
                             $"\r\n";
@@ -38,7 +38,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.RelationServicesOnly
             string rowString = string.Empty;
             foreach (Relation relation in relations)
             {
-                rowString = $"\"{relation.Code}\",\"{relation.Name}\",\"{relation.Street} {relation.HouseNumber}\",\"\",\"{relation.ZipCode}\",\"{relation.City}\",\"{relation.Country}\",\"\",\"\"," +
+                rowString = $"\"{relation.Code}\",\"{relation.Name?.Replace("\"", "\"\"")}\",\"{relation.Street?.Replace("\"", "\"\"")} {relation.HouseNumber}\",\"\",\"{relation.ZipCode}\",\"{relation.City?.Replace("\"", "\"\"")}\",\"{relation.Country}\",\"\",\"\"," +
                             $"\"{relation.Telephone}\",\"{relation.Fax}\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",,\"\"" +
                             $",\"\",\"\",\"\",\"\",\"\",\"\",,\"\",\"\",\"\",\"{relation.Iban}\",\"{relation.Bic}\",,,,,,,,,,\"\",\"{relation.VatNumber}\",\"\"" +
                             $"\r\n";

@@ -61,7 +61,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.Exact
                      + String.Format("\"I\"{0}\"{1}\"{2}\"{3}\"{4}", Separator, booking.CustomerCard, Separator, Period, Separator)
                      + Quotes + Separator
                      + "\"" + booking.BookNumber + "\"" + Separator
-                     + "\"" + booking.Description + "\"" + Separator
+                     + "\"" + booking.Description?.Replace("\"", "\"\"") + "\"" + Separator
                      + String.Format("\"{0:ddMMyy}\"{1}{2}{3}{4}{5}", booking.InvoiceDate.Value, Separator, Quotes, Separator, Quotes, Separator)
                      + "\"" + booking.Relation.Code + "\"" + Separator
                      + Quotes + Separator
@@ -108,7 +108,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.Exact
                      + String.Format("\"I\"{0}\"{1}\"{2}\"{3}\"{4}", Separator, booking.CustomerCard, Separator, Period, Separator)
                      + Quotes + Separator
                      + "\"" + booking.BookNumber + "\"" + Separator
-                     + "\"" + booking.Description + "\"" + Separator
+                     + "\"" + booking.Description?.Replace("\"", "\"\"") + "\"" + Separator
                      + String.Format("\"{0:ddMMyy}\"{1}\"{2}\"{3}{4}{5}", booking.InvoiceDate.Value, Separator, bookingRule.Ledger, Separator, Quotes, Separator)
                      + Quotes + Separator
                      + Quotes + Separator
@@ -156,7 +156,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.Exact
                      + String.Format("\"I\"{0}\"{1}\"{2}\"{3}\"{4}", Separator, booking.CustomerCard, Separator, Period, Separator)
                      + Quotes + Separator
                      + "\"" + booking.BookNumber + "\"" + Separator
-                     + "\"" + booking.Description + "\"" + Separator
+                     + "\"" + booking.Description?.Replace("\"", "\"\"") + "\"" + Separator
                      + String.Format("\"{0:ddMMyy}\"{1}\"{2}\"{3}{4}{5}", booking.InvoiceDate.Value, Separator, bookingRule.Ledger, Separator, Quotes, Separator)
                      + Quotes + Separator
                      + Quotes + Separator
@@ -222,7 +222,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.Exact
                      + String.Format("\"V\"{0}\"{1}\"{2}\"{3}\"{4}", Separator, booking.CustomerCard, Separator, Period, Separator)
                      + Quotes + Separator
                      + "\"" + booking.BookNumber + "\"" + Separator
-                     + "\"" + booking.Description + "\"" + Separator
+                     + "\"" + booking.Description?.Replace("\"", "\"\"") + "\"" + Separator
                      + String.Format("\"{0:ddMMyy}\"{1}{2}{3}\"{4}\"{5}", booking.InvoiceDate.Value, Separator, Quotes, Separator, booking.Relation.Code, Separator)
                      + Quotes + Separator
                      + Quotes + Separator
@@ -268,7 +268,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.Exact
                      + String.Format("\"V\"{0}\"{1}\"{2}\"{3}\"{4}", Separator, booking.CustomerCard, Separator, Period, Separator)
                      + Quotes + Separator
                      + "\"" + booking.BookNumber + "\"" + Separator
-                     + "\"" + booking.Description + "\"" + Separator
+                     + "\"" + booking.Description?.Replace("\"", "\"\"") + "\"" + Separator
                      + String.Format("\"{0:ddMMyy}\"{1}\"{2}\"{3}{4}{5}", booking.InvoiceDate.Value, Separator, bookingRule.Ledger, Separator, Quotes, Separator)
                      + Quotes + Separator
                      + Quotes + Separator
@@ -316,7 +316,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.Exact
                      + String.Format("\"V\"{0}\"{1}\"{2}\"{3}\"{4}", Separator, booking.CustomerCard, Separator, Period, Separator)
                      + Quotes + Separator
                      + "\"" + booking.BookNumber + "\"" + Separator
-                     + "\"" + booking.Description + "\"" + Separator
+                     + "\"" + booking.Description?.Replace("\"", "\"\"") + "\"" + Separator
                      + String.Format("\"{0:ddMMyy}\"{1}\"{2}\"{3}{4}{5}", booking.InvoiceDate.Value, Separator, bookingRule.Ledger, Separator, Quotes, Separator)
                      + Quotes + Separator
                      + Quotes + Separator
@@ -431,8 +431,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.Exact
 
                 foreach (var relation in relations)
                 {
-                    relationLine = "\"" + relation.Code + "\",\"" + relation.Name + "\",\"" + relation.Street + " " + relation.HouseNumber + "\"," +
-                        "\"\",\"" + relation.ZipCode + "\",\"" + relation.City + "\",\"\",\"" + relation.SearchCode + "\",\"\",";
+                    relationLine = "\"" + relation.Code + "\",\"" + relation.Name?.Replace("\"", "\"\"") + "\",\"" + relation.Street?.Replace("\"", "\"\"") + " " + relation.HouseNumber + "\"," +
+                        "\"\",\"" + relation.ZipCode + "\",\"" + relation.City?.Replace("\"", "\"\"") + "\",\"\",\"" + relation.SearchCode + "\",\"\",";
                     relationLine = relationLine + "\"" + relation.Telephone + "\",\"" + relation.Fax + "\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"" + relation.Iban + "\"," +
                         "\"" + relation.Bic + "\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",,\"\"";
                     relationLine = relationLine + ",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",,\"\",\"" + relation.Email + "\",\"\",,,,,,,,,,\"\",\"" + relation.VatNumber + "\",\"\",\"\"";
@@ -492,7 +492,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.Exact
                      + String.Format("\"I\"{0}\"{1}\"{2}\"{3}\"{4}", Separator, booking.CustomerCard, Separator, Period, Separator)
                      + Quotes + Separator
                      + "\"" + booking.BookNumber + "\"" + Separator
-                     + "\"" + booking.Description + "\"" + Separator
+                     + "\"" + booking.Description?.Replace("\"", "\"\"") + "\"" + Separator
                      + String.Format("\"{0:ddMMyy}\"{1}\"{2}\"{3}{4}{5}", booking.InvoiceDate, Separator, bookingRule.Ledger, Separator, Quotes, Separator)
                      + Quotes + Separator
                      + Quotes + Separator
@@ -556,7 +556,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.Exact
                      + String.Format("\"V\"{0}\"{1}\"{2}\"{3}\"{4}", Separator, booking.CustomerCard, Separator, Period, Separator)
                      + Quotes + Separator
                      + "\"" + booking.BookNumber + "\"" + Separator
-                     + "\"" + booking.Description + "\"" + Separator
+                     + "\"" + booking.Description?.Replace("\"", "\"\"") + "\"" + Separator
                      + String.Format("\"{0:ddMMyy}\"{1}\"{2}\"{3}{4}{5}", booking.InvoiceDate, Separator, bookingRule.Ledger, Separator, Quotes, Separator)
                      + Quotes + Separator
                      + Quotes + Separator
