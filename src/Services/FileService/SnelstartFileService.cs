@@ -39,11 +39,12 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         private string FileFormatPurchase(Booking booking)
         {
             var sb = new StringBuilder();
-            sb.Append($"{booking.CustomerCard};{booking.BookNumber};{booking.InvoiceDate.Value:yyyy-MM-dd};{booking.CustomerCard};{0};{booking.InvoicePrice.Value};{booking.BookNumber};{booking.Description?.Replace(";", ",")};{booking.Relation.Code};{booking.InvoiceNumber};\r\n");
+            var description = booking.Description?.Replace(";", ",");
+            sb.Append($"{booking.CustomerCard};{booking.BookNumber};{booking.InvoiceDate.Value:yyyy-MM-dd};{booking.CustomerCard};{0};{booking.InvoicePrice.Value};{booking.BookNumber};{description};{booking.Relation.Code};{booking.InvoiceNumber};\r\n");
             foreach (var br in booking.BookingRules)
             {
-                sb.Append($"{booking.CustomerCard};{booking.BookNumber};{booking.InvoiceDate.Value:yyyy-MM-dd};{br.Ledger};{br.PriceExclusive.Value};{0};{booking.BookNumber};{booking.Description?.Replace(";", ",")};{booking.Relation.Code};{booking.InvoiceNumber};\r\n");
-                sb.Append($"{booking.CustomerCard};{booking.BookNumber};{booking.InvoiceDate.Value:yyyy-MM-dd};{br.Btw.Card};{br.Btw.Price.Value};{0};{booking.BookNumber};{booking.Description?.Replace(";", ",")};{booking.Relation.Code};{booking.InvoiceNumber};\r\n");
+                sb.Append($"{booking.CustomerCard};{booking.BookNumber};{booking.InvoiceDate.Value:yyyy-MM-dd};{br.Ledger};{br.PriceExclusive.Value};{0};{booking.BookNumber};{description};{booking.Relation.Code};{booking.InvoiceNumber};\r\n");
+                sb.Append($"{booking.CustomerCard};{booking.BookNumber};{booking.InvoiceDate.Value:yyyy-MM-dd};{br.Btw.Card};{br.Btw.Price.Value};{0};{booking.BookNumber};{description};{booking.Relation.Code};{booking.InvoiceNumber};\r\n");
             }
 
             return sb.ToString();
@@ -52,11 +53,12 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         private string FileFormatSales(Booking booking)
         {
             var sb = new StringBuilder();
-            sb.Append($"{booking.CustomerCard};{booking.BookNumber};{booking.InvoiceDate.Value:yyyy-MM-dd};{booking.CustomerCard};{booking.InvoicePrice.Value};{0};{booking.BookNumber};{booking.Description?.Replace(";", ",")};{booking.Relation.Code};{booking.InvoiceNumber};\r\n");
+            var description = booking.Description?.Replace(";", ",");
+            sb.Append($"{booking.CustomerCard};{booking.BookNumber};{booking.InvoiceDate.Value:yyyy-MM-dd};{booking.CustomerCard};{booking.InvoicePrice.Value};{0};{booking.BookNumber};{description};{booking.Relation.Code};{booking.InvoiceNumber};\r\n");
             foreach (var br in booking.BookingRules)
             {
-                sb.Append($"{booking.CustomerCard};{booking.BookNumber};{booking.InvoiceDate.Value:yyyy-MM-dd};{br.Ledger};{0};{br.PriceExclusive.Value};{booking.BookNumber};{booking.Description?.Replace(";", ",")};{booking.Relation.Code};{booking.InvoiceNumber};\r\n");
-                sb.Append($"{booking.CustomerCard};{booking.BookNumber};{booking.InvoiceDate.Value:yyyy-MM-dd};{br.Btw.Card};{0};{br.Btw.Price.Value};{booking.BookNumber};{booking.Description?.Replace(";", ",")};{booking.Relation.Code};{booking.InvoiceNumber};\r\n");
+                sb.Append($"{booking.CustomerCard};{booking.BookNumber};{booking.InvoiceDate.Value:yyyy-MM-dd};{br.Ledger};{0};{br.PriceExclusive.Value};{booking.BookNumber};{description};{booking.Relation.Code};{booking.InvoiceNumber};\r\n");
+                sb.Append($"{booking.CustomerCard};{booking.BookNumber};{booking.InvoiceDate.Value:yyyy-MM-dd};{br.Btw.Card};{0};{br.Btw.Price.Value};{booking.BookNumber};{description};{booking.Relation.Code};{booking.InvoiceNumber};\r\n");
             }
 
             return sb.ToString();
