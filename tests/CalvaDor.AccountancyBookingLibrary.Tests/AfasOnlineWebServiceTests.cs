@@ -82,7 +82,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Tests
             var service = Service(BookingType.Purchase);
 
             var booking = TestBookings.Create("IF2026-7", "CRE001");
-            booking.BookingRules.Add(new BookingRule { Ledger = "8100", PriceExclusive = 10.00m, Amount = 1, Btw = new Btw { Card = "1520", Code = "1", Price = 0.90m, Percentage = 9 } });
+            booking.BookingRules[0].Btw.Percentage = 0.21m;
+            booking.BookingRules.Add(new BookingRule { Ledger = "8100", PriceExclusive = 10.00m, Amount = 1, Btw = new Btw { Card = "1520", Code = "1", Price = 0.90m, Percentage = 0.09m } });
             var result = await service.Book(booking);
 
             Assert.True(relations.Valid);

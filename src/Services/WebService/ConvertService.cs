@@ -80,7 +80,7 @@ public class ConvertService : IConvertService
             {
                 AmountExcludingVat = item.PriceExclusive ?? 0,
                 LedgerAccountId = item.Ledger,
-                VatType = (item.Btw.Percentage == 0) ? VatType.None : (item.Btw.Percentage < 21) ? VatType.Low : VatType.High
+                VatType = (item.Btw.Percentage == 0) ? VatType.None : (item.Btw.Percentage < 0.21m) ? VatType.Low : VatType.High
             };
 
             lines.Add(line);
