@@ -1,12 +1,9 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Text;
 using System.Web;
 using System.Xml;
 using System.Xml.Linq;
-using ClosedXML.Excel;
-using Spire.Xls;
 
 namespace CalvaDor.AccountancyBookingLibrary.Utilities
 {
@@ -51,11 +48,6 @@ namespace CalvaDor.AccountancyBookingLibrary.Utilities
         public static string GetCallBackUrl(this HttpRequest request)
         {
             return request.Url.GetLeftPart(UriPartial.Path);
-        }
-
-        public static void SaveAs(this XLWorkbook workbook, Stream stream, FileFormat fileFormat)
-        {
-            workbook.SaveAs(stream);
         }
     }
 }

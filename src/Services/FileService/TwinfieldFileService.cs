@@ -1,5 +1,4 @@
 using ClosedXML.Excel;
-using Spire.Xls;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -114,7 +113,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                 ws.Cells(string.Format("K2:K{0}", bla.Count() + 1));
 
                 MemoryStream stream = new MemoryStream();
-                wb.SaveAs(stream, (FileFormat)10);
+                wb.SaveAs(stream);
                 fileResult.Bytes = stream.ToArray();
             }
             catch (Exception e)
