@@ -78,8 +78,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
         private XElement FileFormatBooking(Booking booking)
         {
-            var xelement = CreateBooking(booking);
-            return xelement;
+            return CreateBooking(booking);
         }
 
         public override Task<Result> ValidateConfigSettings()
@@ -157,10 +156,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
             CreateRelation(booking.Relation);
 
-            XElement xml = null;
-            xml = FileFormatBooking(booking);
-
-            Bookings.Add(xml);
+            Bookings.Add(FileFormatBooking(booking));
 
             return Task.FromResult(result);
         }

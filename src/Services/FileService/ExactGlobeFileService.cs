@@ -114,10 +114,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                 Valid = true
             };
 
-            XElement document = null;
-            document = FileFormatBooking(booking);
-
-            Bookings.Add(document);
+            Bookings.Add(FileFormatBooking(booking));
 
             return Task.FromResult(result);
         }
@@ -295,11 +292,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
             {
                 GlAccount = CreateGLAccount(booking.BookingRules[i].Ledger, booking.Description);
 
-                decimal total = 0;
-
-                total += booking.BookingRules[i].PriceExclusive.Value;
-
-                Amount = CreateAmountWithCheck(total, booking.BookingRules[i].Btw.Code);
+                Amount = CreateAmountWithCheck(booking.BookingRules[i].PriceExclusive.Value, booking.BookingRules[i].Btw.Code);
 
                 Quantity = CreateQuantity(booking.BookingRules[i].Amount.Value);
 

@@ -78,10 +78,6 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
             try
             {
-                var ns1 = (XNamespace)"http://www.w3.org/2001/XMLSchema";
-                var ns2 = (XNamespace)"http://www.w3.org/2001/XMLSchema-instance";
-
-
                 switch (BookingType)
                 {
                     case BookingType.Sales:
@@ -151,10 +147,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                 Valid = true
             };
 
-            var document = new List<XElement>();
-            document = FileFormatBooking(booking);
-
-            JournalRegelKoppen.AddRange(document);
+            JournalRegelKoppen.AddRange(FileFormatBooking(booking));
 
             return Task.FromResult(result);
         }
@@ -171,8 +164,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         /// <returns>Geeft een XELement terug voor gebruik door XML bestand</returns>
         private static XElement CreateJR_REKENINGNUMMER(string relationCode)
         {
-            var element1 = new XElement("JR_REKENINGNUMMER", relationCode);
-            return element1;
+            return new XElement("JR_REKENINGNUMMER", relationCode);
         }
 
         /// <summary>
@@ -182,8 +174,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         /// <returns>Geeft een XELement terug voor gebruik door XML bestand</returns>
         private static XElement CreateJP_BOEKDATUM(DateTime invoiceDate)
         {
-            var element1 = new XElement("JP_BOEKDATUM", $"{invoiceDate:yyyy-MM-dd}");
-            return element1;
+            return new XElement("JP_BOEKDATUM", $"{invoiceDate:yyyy-MM-dd}");
         }
 
         /// <summary>
@@ -193,8 +184,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         /// <returns>Geeft een XELement terug voor gebruik door XML bestand</returns>
         private static XElement CreateJR_BOEKDATUM(DateTime invoiceDate)
         {
-            var element1 = new XElement("JR_BOEKDATUM", $"{invoiceDate:yyyy-MM-dd}");
-            return element1;
+            return new XElement("JR_BOEKDATUM", $"{invoiceDate:yyyy-MM-dd}");
         }
 
         /// <summary>
@@ -206,9 +196,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         private static XElement CreateJR_BOEKZIJDEKopRegel(BookingType bookingtype)
         {
             var bookSide = bookingtype == BookingType.Purchase ? "CRED" : "DEB";
-            var element1 = new XElement("JR_BOEKZIJDE", bookSide);
-
-            return element1;
+            return new XElement("JR_BOEKZIJDE", bookSide);
         }
 
         /// <summary>
@@ -220,9 +208,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         private static XElement CreateJR_BOEKZIJDERegel(BookingType bookingtype)
         {
             var bookSide = bookingtype == BookingType.Purchase ? "DEB" : "CRED";
-            var element1 = new XElement("JR_BOEKZIJDE", bookSide);
-
-            return element1;
+            return new XElement("JR_BOEKZIJDE", bookSide);
         }
 
         /// <summary>
@@ -232,9 +218,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         private static XElement CreateJR_VALUTACODE()
         {
             const string valutaCode = "EUR";
-            var element1 = new XElement("JR_VALUTACODE", valutaCode);
-
-            return element1;
+            return new XElement("JR_VALUTACODE", valutaCode);
         }
 
         // Hier wordt het bedrag in een element gestopt

@@ -43,8 +43,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         /// </summary>        
         protected XElement FileFormatBooking(Booking booking)
         {
-            var journaalRegelKop = this.CreateJOURNAALREGELKOP(booking);
-            return journaalRegelKop;
+            return this.CreateJOURNAALREGELKOP(booking);
         }
 
         /// <inheritdoc/>
@@ -54,8 +53,6 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
             try
             {
-                XNamespace xsdNamespace = "http://www.w3.org/2001/XMLSchema";
-                XNamespace xsiNamespace = "http://www.w3.org/2001/XMLSchema-instance";
                 switch (this.BookingType)
                 {
                     case BookingType.Sales:
@@ -119,9 +116,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
             result.Valid = true;
 
-            XElement journaalRegelKop = null;
-            journaalRegelKop = this.FileFormatBooking(booking);
-            this.JournalRegelKoppen.Add(journaalRegelKop);
+            this.JournalRegelKoppen.Add(this.FileFormatBooking(booking));
 
             return Task.FromResult(result);
         }

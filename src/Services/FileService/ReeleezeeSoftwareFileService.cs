@@ -18,9 +18,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
         protected List<XElement> FileFormatBooking(Booking booking)
         {
-            List<XElement> result = null;
-            result = CreateSalesInvoice(booking);
-            return result;
+            return CreateSalesInvoice(booking);
         }
 
         public FileResult CreateFile()
@@ -29,10 +27,6 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
             try
             {
-                XNamespace xs = "http://www.w3.org/2001/XMLSchema";
-                XNamespace xsi = "http://www.w3.org/2001/XMLSchema-instance";
-
-
                 switch (BookingType)
                 {
                     case BookingType.Sales:
@@ -71,10 +65,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
             var result = new Result();
             result.Valid = true;
 
-            List<XElement> booking_string = null;
-            booking_string = FileFormatBooking(booking);
-
-            SalesInvoices.AddRange(booking_string);
+            SalesInvoices.AddRange(FileFormatBooking(booking));
 
             return Task.FromResult(result);
         }

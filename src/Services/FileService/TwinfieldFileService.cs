@@ -130,9 +130,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         {
             Result result = new Result();
             result.Valid = true;
-            string booking_Temp = string.Empty;
-            booking_Temp = CreateBooking(booking);
-            Bookings.Add(booking_Temp);
+            Bookings.Add(CreateBooking(booking));
             return Task.FromResult(result);
         }
 
