@@ -21,7 +21,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         private readonly List<string> Bookings = new List<string>();
         protected string Quotes = "";
         protected string Separator = ";";
-        private int? AdminstrationId = 5;
+        private int? AdministrationId = 5;
         private string EOL = "\n";
 
         public AfasCompaxoFileService(bool bookingService = true)
@@ -45,7 +45,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         public int GetWeeksInYear(int year)
         {
             if (year < MinYear || year > MaxYear) throw new ArgumentOutOfRangeException("year");
-            if (P(year) == 4 || P(year - 1) == 3) return WeeksInLongYear;
+            if (WeekdayOfDecember31(year) == 4 || WeekdayOfDecember31(year - 1) == 3) return WeeksInLongYear;
             return WeeksInShortYear;
         }
 
@@ -59,7 +59,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
             return dayOfWeek == 0 ? 7 : (int)dayOfWeek;
         }
 
-        private int P(int y)
+        private int WeekdayOfDecember31(int y)
         {
             return (y + y / 4 - y / 100 + y / 400) % 7;
         }
@@ -254,7 +254,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                     CreateFormattedValue(string.Format("{0:yyyy}", booking.InvoiceDate.Value), 4) +
                     CreateFormattedValue(string.Format("{0}", Period), 2) + 
                     CreateFormattedValue(string.Format("{0:ddMMyyyy}", booking.InvoiceDate.Value), 8) + 
-                    CreateFormattedValue(string.Format("{0}", AdminstrationId), 1) +
+                    CreateFormattedValue(string.Format("{0}", AdministrationId), 1) +
                     CreateFormattedValue(string.Format("{0}", BookDocumentId), 5) + 
                     CreateFormattedValue(SubStringRight(booking.InvoiceNumber, 6) ?? "", 6) + 
                     CreateFormattedValue(booking.JournalCode ?? "", 2)
@@ -403,7 +403,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
         public void SetAdministrationId(int? adminId)
         {
-            AdminstrationId = adminId;
+            AdministrationId = adminId;
         }
 
         public void SetPeriod(int? period)

@@ -173,34 +173,34 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
         private static XElement CreateAmountWithCheck(decimal price, string btwCode)
         {
-            var element = new XElement("Credit");
-            var element1 = new XElement("Debit");
+            var credit = new XElement("Credit");
+            var debit = new XElement("Debit");
 
-            var element3 = new XElement("Amount");
-            element3.Add(new XElement("Currency",
+            var amount = new XElement("Amount");
+            amount.Add(new XElement("Currency",
                 new XAttribute("code", "EUR")));
 
             if (price < 0)
             {
-                element.Add(Math.Abs(price));
-                element1.Add("0.00");
+                credit.Add(Math.Abs(price));
+                debit.Add("0.00");
 
-                element3.Add(element);
-                element3.Add(element1);
+                amount.Add(credit);
+                amount.Add(debit);
             }
             else
             {
-                element1.Add(Math.Abs(price));
-                element.Add("0.00");
+                debit.Add(Math.Abs(price));
+                credit.Add("0.00");
 
-                element3.Add(element1);
-                element3.Add(element);
+                amount.Add(debit);
+                amount.Add(credit);
             }
 
-            element3.Add(new XElement("VAT",
+            amount.Add(new XElement("VAT",
                 new XAttribute("code", btwCode)));
 
-            return element3;
+            return amount;
         }
 
         private static XElement CreateCostcenter(string code, string description)

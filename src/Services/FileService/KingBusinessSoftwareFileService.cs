@@ -95,31 +95,31 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                 var elements = new XElement("KING_JOURNAAL");
                 // De aparte elementen worden ontleed
 
-                var element6 = new XElement("BOEKINGSGANGEN");
-                var element7 = new XElement("BOEKINGSGANG");
-                var element8 = new XElement("BG_OMSCHRIJVING");
-                var element9 = new XElement("BG_DEFINITIEF");
-                var element10 = new XElement("JOURNAALPOSTEN");
+                var boekingsgangen = new XElement("BOEKINGSGANGEN");
+                var boekingsgang = new XElement("BOEKINGSGANG");
+                var bgOmschrijving = new XElement("BG_OMSCHRIJVING");
+                var bgDefinitief = new XElement("BG_DEFINITIEF");
+                var journaalposten = new XElement("JOURNAALPOSTEN");
 
-                var element11 = new XElement("JOURNAALREGELS");
+                var journaalregels = new XElement("JOURNAALREGELS");
 
                 foreach (var element in JournalRegelKoppen)
                 {
-                    element11.Add(element);
+                    journaalregels.Add(element);
                 }
 
                 JOURNAALPOST.Elements("JOURNAALREGELS").Remove();
-                JOURNAALPOST.Add(element11);
+                JOURNAALPOST.Add(journaalregels);
 
-                element10.Add(JOURNAALPOST);
-                element7.Add(element8);
-                element7.Add(element9);
+                journaalposten.Add(JOURNAALPOST);
+                boekingsgang.Add(bgOmschrijving);
+                boekingsgang.Add(bgDefinitief);
 
 
-                element7.Add(element10);
-                element6.Add(element7);
+                boekingsgang.Add(journaalposten);
+                boekingsgangen.Add(boekingsgang);
 
-                elements.Add(element6);
+                elements.Add(boekingsgangen);
 
                 document.Add(elements);
 

@@ -220,16 +220,16 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
         /// </summary>
         private XElement CreateHULPREKENING(Btw btw)
         {
-            var hULPREKENING = new XElement("HULPREKENING");
+            var hulprekening = new XElement("HULPREKENING");
 
-            hULPREKENING.Add(new XElement("HULP_SOORT", "BTW"));
-            hULPREKENING.Add(new XElement("HULP_BTWCODE", btw.Card));
+            hulprekening.Add(new XElement("HULP_SOORT", "BTW"));
+            hulprekening.Add(new XElement("HULP_BTWCODE", btw.Card));
             var boekZijDe = this.BookingType == BookingType.Purchase ? "DEB" : "CRED";
-            hULPREKENING.Add(new XElement("HULP_BOEKZIJDE", boekZijDe));
-            hULPREKENING.Add(new XElement("HULP_VALUTACODE", "EUR"));
-            hULPREKENING.Add(new XElement("HULP_VALUTABEDRAG", btw.Price));
+            hulprekening.Add(new XElement("HULP_BOEKZIJDE", boekZijDe));
+            hulprekening.Add(new XElement("HULP_VALUTACODE", "EUR"));
+            hulprekening.Add(new XElement("HULP_VALUTABEDRAG", btw.Price));
 
-            return hULPREKENING;
+            return hulprekening;
         }
 
         /// <summary>

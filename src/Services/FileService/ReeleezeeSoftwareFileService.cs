@@ -38,13 +38,13 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
 
                 var doc = new XDocument();
 
-                var salesInvociceList = new XElement("SalesInvoiceList");
+                var salesInvoiceList = new XElement("SalesInvoiceList");
                 foreach (var bookings in SalesInvoices)
                 {
-                    salesInvociceList.Add(bookings);
+                    salesInvoiceList.Add(bookings);
                 }
 
-                doc.Add(salesInvociceList);
+                doc.Add(salesInvoiceList);
 
                 string xmlString = doc.ToString();
 

@@ -100,17 +100,17 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService
                 {
                     fieldList.AddRange(bookingString.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries));
                 }
-                var bla = new List<string[]>();
+                var bookingFields = new List<string[]>();
                 foreach (var f in fieldList)
                 {
-                    bla.Add(f.Split(';'));
+                    bookingFields.Add(f.Split(';'));
                 }
                 var wb = new XLWorkbook();
                 var ws = wb.Worksheets.Add(fileResult.FileName);
                 ws.Cell(1, 1).InsertData(headerFields);
 
-                ws.Cell(2, 1).InsertData(bla);
-                ws.Cells(string.Format("K2:K{0}", bla.Count() + 1));
+                ws.Cell(2, 1).InsertData(bookingFields);
+                ws.Cells(string.Format("K2:K{0}", bookingFields.Count() + 1));
 
                 MemoryStream stream = new MemoryStream();
                 wb.SaveAs(stream);

@@ -71,8 +71,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
             var fileResult = new FileResult() { Valid = true };
             try
             {
-                var xmlns = (XNamespace)"http://www.w3.org/2001/XMLSchema";
-                var xmlns_2 = (XNamespace)"http://www.w3.org/2001/XMLSchema-instance";
+                XNamespace xsd = "http://www.w3.org/2001/XMLSchema";
+                XNamespace xsi = "http://www.w3.org/2001/XMLSchema-instance";
                 switch (this.BookingType)
                 {
                     case BookingType.Sales:
@@ -94,21 +94,21 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
                 var eExact = new XElement
                 (
                     "eExact",
-                    new XAttribute(XNamespace.Xmlns + "xsi", xmlns_2),
-                    new XAttribute(XNamespace.Xmlns + "xsd", xmlns)
+                    new XAttribute(XNamespace.Xmlns + "xsi", xsi),
+                    new XAttribute(XNamespace.Xmlns + "xsd", xsd)
                 );
 
-                var tmpglTransaction = new XElement("GLTransactions");
+                var glTransactions = new XElement("GLTransactions");
                 foreach (var glTransaction in GLTransactions)
                 {
-                    tmpglTransaction.Add(glTransaction);
+                    glTransactions.Add(glTransaction);
                 }
-                eExact.Add(tmpglTransaction);
+                eExact.Add(glTransactions);
                 document.Add(eExact);
 
-                var document2 = string.Format("<?xml version=\"1.0\"?>\r\n{0}", document);
+                var xmlString = string.Format("<?xml version=\"1.0\"?>\r\n{0}", document);
 
-                fileResult.Bytes = Encoding.UTF8.GetBytes(document2);
+                fileResult.Bytes = Encoding.UTF8.GetBytes(xmlString);
             }
             catch (Exception ex)
             {
@@ -226,7 +226,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
             return element;
         }
 
-        private static XElement CreateForeighAmountBookingRule(BookingRule br, bool btw = false)
+        private static XElement CreateForeignAmountBookingRule(BookingRule br, bool btw = false)
         {
             XElement element = new XElement("ForeignAmount");
             try
@@ -287,7 +287,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
 
             GLTransactionLine.Add(CreateQuantity(bookingRule.Amount.Value));
             GLTransactionLine.Add(CreateAmountBookingRule(bookingRule));
-            GLTransactionLine.Add(CreateForeighAmountBookingRule(bookingRule, true));
+            GLTransactionLine.Add(CreateForeignAmountBookingRule(bookingRule, true));
 
             return GLTransactionLine;
         }
@@ -307,7 +307,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
             GLTransactionLine.Add(CreateGLAccount(bookingRule.Btw.Card));
             GLTransactionLine.Add(Description);
             GLTransactionLine.Add(CreateAmountBookingRule(bookingRule, true));
-            GLTransactionLine.Add(CreateForeighAmountBookingRule(bookingRule, true));
+            GLTransactionLine.Add(CreateForeignAmountBookingRule(bookingRule, true));
             return GLTransactionLine;
         }
 
@@ -373,9 +373,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
                     {
                         if (item.Value.Btw.Price != null)
                         {
-                            decimal priceValidation;
-                            decimal.TryParse(item.Value.Btw.Price.ToString(), out priceValidation);
-                            addEntry = (priceValidation != 0);
+                            addEntry = item.Value.Btw.Price != 0;
                         }
                         else
                         {

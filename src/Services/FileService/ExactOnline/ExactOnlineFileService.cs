@@ -384,11 +384,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.FileService.ExactOnline
                 {
                     if (btw.Value.Btw.Price != null)
                     {
-                        decimal.TryParse(
-                            btw.Value.Btw.Price
-                                .ToString(),
-                            out var dSpr);
-                        add = dSpr != 0;
+                        add = btw.Value.Btw.Price != 0;
                     }
                     else
                     {

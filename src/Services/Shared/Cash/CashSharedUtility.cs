@@ -10,7 +10,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.Shared.Cash
         public static XElement CreateImportDataBookingXML( Booking booking, BookingType bookingType)
         {
             var directionModifier = -1;
-            XElement booKingXML = new XElement("CASH");
+            XElement bookingXml = new XElement("CASH");
             XElement R301_1 = new XElement("R301");
             int BookingDirection = bookingType == BookingType.Sales ? 1 : -1;
             R301_1.Add(new XElement("F101", booking.Relation.Code.SetMaxLenght(6)));
@@ -21,7 +21,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.Shared.Cash
             R301_1.Add(new XElement("F309", booking.InvoiceNumber.SetMaxLenght(6)));
             R301_1.Add(new XElement("F901", booking.JournalCode.SetMaxLenght(6)));
             R301_1.Add(new XElement("F477", booking.InvoiceNumber.SetMaxLenght(16)));
-            booKingXML.Add(R301_1);
+            bookingXml.Add(R301_1);
             Dictionary<string, BookingRule> btws = new Dictionary<string, BookingRule>();
             foreach (var bookingRow in booking.BookingRules)
             {
@@ -63,7 +63,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.Shared.Cash
                 R301_2Content.Add(F911B);
 
                 R301_2.Add(R301_2Content);
-                booKingXML.Add(R301_2);
+                bookingXml.Add(R301_2);
             }
 
             foreach (var btw in btws)
@@ -88,10 +88,10 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.Shared.Cash
                 XElement F901B = new XElement("F901", booking.JournalCode.SetMaxLenght(6));
                 R301_XXXContent.Add(F901B);
                 R301_XXX.Add(R301_XXXContent);
-                booKingXML.Add(R301_XXX);
+                bookingXml.Add(R301_XXX);
             }
 
-            return booKingXML;
+            return bookingXml;
         }
     }
 }
