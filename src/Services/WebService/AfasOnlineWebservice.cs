@@ -108,9 +108,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
         {
             Result result = new Result() { Valid = true };
 
-            foreach (var BookingRule in bookingRules)
+            foreach (var bookingRule in bookingRules)
             {
-                var ledgercheck = await CheckLedger(BookingRule.Ledger);
+                var ledgercheck = await CheckLedger(bookingRule.Ledger);
                 if (!ledgercheck.Valid)
                 {
                     result.Valid = false;
@@ -524,7 +524,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 }
             }
 
-            return await Task.FromResult(result);
+            return result;
         }
 
         public class Organisation

@@ -51,12 +51,7 @@ public class ConvertService : IConvertService
 
     public CreatePurchaseJournalEntryRequest ConvertCreatePurchaseJournalEntryRequest(string administrationId, Booking booking)
     {
-        var vatInvoiceLine = ConvertToPurchaseInvoiceNumber(booking.InvoiceNumber);
-
-        var invoicePrice = booking.InvoicePrice ?? 0;
-        var invoiceVat = booking.InvoiceBTW ?? 0;
-        var invoiceAmountExcludingVat = -Math.Abs(invoicePrice);
-        var invoiceAmountIncludingVat = -Math.Abs(invoicePrice + invoiceVat);
+        var purchaseInvoiceNumber = ConvertToPurchaseInvoiceNumber(booking.InvoiceNumber);
 
         return new CreatePurchaseJournalEntryRequest
         {
@@ -100,10 +95,10 @@ public class ConvertService : IConvertService
             YourReference = booking.InvoiceIdDatabase,
             Debtor = ConvertRelation(administrationId, booking.Relation),
             Attachment = ConvertAttachment(booking),
-            Lines = CreatePurchaseLinesRequest(booking),
+            Lines = CreateSalesLinesRequest(booking),
         };
     }
-    private List<JournalLineRequest> CreatePurchaseLinesRequest(Booking booking)
+    private List<JournalLineRequest> CreateSalesLinesRequest(Booking booking)
     {
         var lines = new List<JournalLineRequest>();
         foreach (var item in booking.BookingRules)

@@ -147,7 +147,6 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 }
 
                 // Step 4: Create journal entry
-                var correlationId = Guid.NewGuid();
                 var responseData = await _apiClientAfas.PostAsync<object, SalesJournalEntryApiResponse>(
                     "/api/salesjournalentry",
                     "2.0",
@@ -297,7 +296,6 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 {
                     throw new ArgumentException("Either AmountExcludingVat/AmountIncludingVat or InvoiceLine must be provided");
                 }
-                var correlationId = Guid.NewGuid();
                 var responseData = await _apiClientAfas.PostAsync<object, PurchaseJournalEntryApiResponse>(
                     "/api/purchasejournalentry",
                     "1.1",

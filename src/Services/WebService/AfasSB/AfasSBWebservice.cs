@@ -151,7 +151,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
                 LogDebug($"RevokeToken FAILED: {ex.Message}");
             }
 
-            return await Task.FromResult(response);
+            return response;
         }
 
         public async Task<CalvadorResult<OAuth2Token>> GetFirstTokenRequest(string code, string state)
@@ -252,9 +252,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
                     }
                 }
 
-                var admin2 = administrations?.FirstOrDefault(a => a.Id == _settings.AdministrationGuid);
+                var administration = administrations?.FirstOrDefault(a => a.Id == _settings.AdministrationGuid);
 
-                if (admin2 == null)
+                if (administration == null)
                 {
                     response.Valid = false;
                     response.Errors.Add($"Kan administratie met ID '{_settings.AdministrationGuid}' niet vinden in AFAS SB.");
@@ -262,7 +262,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
                 }
                 else
                 {
-                    LogDebug($"Administratie gevonden: Id='{admin2.Id}', Naam='{admin2.Description}'");
+                    LogDebug($"Administratie gevonden: Id='{administration.Id}', Naam='{administration.Description}'");
                 }
             }
             catch (Exception ex)
