@@ -335,8 +335,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
 
             logId = _Logger?.LogData(0, $"{Name} : UpdateRelationCredAsync", BookingType.ToString(),
                 _exactGlobeABConfig.AdminId, relation);
-            var str = Newtonsoft.Json.JsonConvert.SerializeObject(CreateRelationCred(relation));
-            Result post = await PutRequest(_exactGlobeABConfig.UrlPurchaseAb, $"Crediteuren('{relation.Code}')", str);
+            var json = Newtonsoft.Json.JsonConvert.SerializeObject(CreateRelationCred(relation));
+            Result post = await PutRequest(_exactGlobeABConfig.UrlPurchaseAb, $"Crediteuren('{relation.Code}')", json);
             if (!post.Valid)
             {
                 result.Valid = false;
@@ -484,11 +484,11 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                     case BookingType.Purchase:
                         foreach (var relation in relations)
                         {
-                            Result resNew = UpdateRelationCredAsync(relation).GetAwaiter().GetResult();
-                            if (resNew.Errors.Any())
+                            Result updateResult = UpdateRelationCredAsync(relation).GetAwaiter().GetResult();
+                            if (updateResult.Errors.Any())
                             {
                                 result.Valid = false;
-                                result.Errors.AddRange(resNew.Errors);
+                                result.Errors.AddRange(updateResult.Errors);
                             }
                         }
                         break;
@@ -526,13 +526,13 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                 var webResponse = await Client.SendAsync(request);
 
-                var responceData = await webResponse.Content.ReadAsStringAsync();
+                var responseData = await webResponse.Content.ReadAsStringAsync();
 
                 _Logger?.LogData(logId, $"{Name} : GetRequest", BookingType.ToString(), _exactGlobeABConfig.AdminId, webResponse);
 
                 if (webResponse.StatusCode == System.Net.HttpStatusCode.OK)
                 {
-                    result.Result = responceData;
+                    result.Result = responseData;
                 }
                 else
                 {
@@ -578,7 +578,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                 var response = await Client.SendAsync(request);
 
-                var responceData = await response.Content.ReadAsStringAsync();
+                var responseData = await response.Content.ReadAsStringAsync();
 
                 _Logger?.LogData(logId, $"{Name} : PostRequest", BookingType.ToString(), _exactGlobeABConfig.AdminId, response);
 
@@ -586,7 +586,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 {
                     result.Valid = false;
                     result.Errors.Add("Er is iets fout gegaan bij het sturen naar de webapi: " + response.ReasonPhrase + " ");
-                    result.Errors.Add(responceData);
+                    result.Errors.Add(responseData);
                 }
             }
             catch (Exception ex)
@@ -628,7 +628,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                 var response = await Client.SendAsync(request);
 
-                var responceData = await response.Content.ReadAsStringAsync();
+                var responseData = await response.Content.ReadAsStringAsync();
 
                 _Logger?.LogData(logId, $"{Name} : PutRequest", BookingType.ToString(),
                     _exactGlobeABConfig.AdminId, response);
@@ -638,7 +638,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                     result.Valid = false;
                     result.Errors.Add("Er is iets fout gegaan bij het sturen naar de webapi: " +
                                       response.ReasonPhrase + " ");
-                    result.Errors.Add(responceData);
+                    result.Errors.Add(responseData);
                 }
             }
             catch (System.Net.WebException ex)

@@ -199,10 +199,10 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
         {
             Result response = new Result { Valid = true };
 
-            string Debtor = "CRE";
-            if ((BookingType)BookingType == Entities.BookingType.Sales)
+            string relationTable = "CRE";
+            if (BookingType == Entities.BookingType.Sales)
             {
-                Debtor = "DEB";
+                relationTable = "DEB";
             }
 
 
@@ -213,7 +213,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
 
 
             DataTable selectionData = new DataTable();
-            selectionData.Columns.Add("TABLE", typeof(string)).DefaultValue = Debtor;
+            selectionData.Columns.Add("TABLE", typeof(string)).DefaultValue = relationTable;
             selectionData.Columns.Add("SELECTFIELDS", typeof(string)).DefaultValue = "NR\tNAAM";
             selectionData.Columns.Add("WHEREFIELDS", typeof(string)).DefaultValue = "NR";
             selectionData.Columns.Add("WHEREOPERATORS", typeof(string)).DefaultValue = "=";
@@ -260,10 +260,10 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
         {
             Result response = new Result { Valid = true };
 
-            string Debtor = "CRE";
-            if ((BookingType)BookingType == Entities.BookingType.Sales)
+            string relationTable = "CRE";
+            if (BookingType == Entities.BookingType.Sales)
             {
-                Debtor = "DEB";
+                relationTable = "DEB";
             }
 
             DataSet stamtabel = new DataSet();
@@ -272,7 +272,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
 
             DataTable dataMeta = new DataTable();
             dataMeta.TableName = "METADATA";
-            dataMeta.Columns.Add("TABLE", typeof(string)).DefaultValue = Debtor;
+            dataMeta.Columns.Add("TABLE", typeof(string)).DefaultValue = relationTable;
             dataMeta.Rows.Add(dataMeta.NewRow());
 
 

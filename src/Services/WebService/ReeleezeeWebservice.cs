@@ -82,8 +82,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
         private async Task<Result> DoSalesBooking(Booking b)
         {
             Result response = new Result();
-            var import2 = GenerateImport(GenerateCustomer(b.Relation), "Reactivate");
-            response = await ImportAtWebservice(import2);
+            var customerImport = GenerateImport(GenerateCustomer(b.Relation), "Reactivate");
+            response = await ImportAtWebservice(customerImport);
 
             if (response.Valid)
             {
@@ -99,8 +99,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
             Result response = new Result();
 
             // maak eerst de leverancier aan
-            XDocument im = GenerateImport(GenerateVendor(b.Relation), "Reactivate");
-            response = await ImportAtWebservice(im);
+            XDocument vendorImport = GenerateImport(GenerateVendor(b.Relation), "Reactivate");
+            response = await ImportAtWebservice(vendorImport);
 
             // de factuur
             if (response.Valid)

@@ -23,8 +23,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
         public SnelStartWebservice(string koppelsleutel)
         {
             Name = SoftwareService.snelstart_WebService;
-            var _config = new Config(_subscriptionKey, koppelsleutel);
-            _snelstartClient = new B2BClient(_config);
+            var config = new Config(_subscriptionKey, koppelsleutel);
+            _snelstartClient = new B2BClient(config);
             _validLedgercode = new Dictionary<string, Guid>();
             _languageCodes = new Dictionary<string, Guid>();
         }
@@ -32,7 +32,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
         public override async Task<Result> ValidateConfigSettings()
         {
             await _snelstartClient.AuthorizeAsync();
-            return await Task.FromResult(new Result { Valid = true });
+            return new Result { Valid = true };
         }
 
         protected async override Task<Result> DoBookingService(Booking booking)
@@ -59,16 +59,16 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                         break;
                     case BookingType.Purchase:
                         var purchaseBoekingModel = CreatePurchaseBooking(booking);
-                        var result3 = await SendPurchaseBookingAsync(purchaseBoekingModel);
+                        var purchaseBookingResult = await SendPurchaseBookingAsync(purchaseBoekingModel);
 
-                        if (!result3.Valid)
+                        if (!purchaseBookingResult.Valid)
                         {
                             bookingResult.Valid = false;
-                            bookingResult.Errors.AddRange(result3.Errors);
+                            bookingResult.Errors.AddRange(purchaseBookingResult.Errors);
                             break;
                         }
 
-                        bookingResult.Result = result3.Result;
+                        bookingResult.Result = purchaseBookingResult.Result;
                         break;
                 }
             }
@@ -82,11 +82,11 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
             {
                 if (booking.Attachment != null)
                 {
-                    var result3 = await SendAttachment(bookingResult.Result, booking);
-                    if (!result3.Valid)
+                    var attachmentResult = await SendAttachment(bookingResult.Result, booking);
+                    if (!attachmentResult.Valid)
                     {
                         bookingResult.Valid = false;
-                        bookingResult.Errors.AddRange(result3.Errors);
+                        bookingResult.Errors.AddRange(attachmentResult.Errors);
                     }
                 }
             }
@@ -109,12 +109,12 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                     Content = booking.Attachment
                 };
 
-                var result2 = await client.CreateAsync(body);
+                var attachmentResponse = await client.CreateAsync(body);
 
 
-                if (result2.HttpStatusCode != HttpStatusCode.Created)
+                if (attachmentResponse.HttpStatusCode != HttpStatusCode.Created)
                 {
-                    bookingResult.Errors.Add("Fout bij webservice bij versturen bijlage " + result2.ResponseBody);
+                    bookingResult.Errors.Add("Fout bij webservice bij versturen bijlage " + attachmentResponse.ResponseBody);
                     bookingResult.Valid = false;
                 }
             }
@@ -129,12 +129,12 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                     Content = booking.Attachment
                 };
 
-                var result2 = await client.CreateAsync(body);
+                var attachmentResponse = await client.CreateAsync(body);
 
 
-                if (result2.HttpStatusCode != HttpStatusCode.Created)
+                if (attachmentResponse.HttpStatusCode != HttpStatusCode.Created)
                 {
-                    bookingResult.Errors.Add("Fout bij webservice bij versturen bijlage " + result2.ResponseBody);
+                    bookingResult.Errors.Add("Fout bij webservice bij versturen bijlage " + attachmentResponse.ResponseBody);
                     bookingResult.Valid = false;
                 }
             }
@@ -144,7 +144,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
 
         private InkoopboekingModel CreatePurchaseBooking(Booking booking)
         {
-            var InkoopboekingModel = new InkoopboekingModel
+            var inkoopboekingModel = new InkoopboekingModel
             {
                 Leverancier = new RelatieIdentifierModel(),
                 Factuurbedrag = booking.InvoicePrice.Value,
@@ -209,12 +209,12 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 boekingsregelList.Add(boekingsRegel);
             }
 
-            InkoopboekingModel.Btw = btwList.ToArray();
-            InkoopboekingModel.Boekingsregels = boekingsregelList.ToArray();
+            inkoopboekingModel.Btw = btwList.ToArray();
+            inkoopboekingModel.Boekingsregels = boekingsregelList.ToArray();
 
-            InkoopboekingModel.Leverancier.Id = _customerCode;
+            inkoopboekingModel.Leverancier.Id = _customerCode;
 
-            return InkoopboekingModel;
+            return inkoopboekingModel;
         }
 
         private async Task<CalvadorResult<Guid>> SendPurchaseBookingAsync(InkoopboekingModel inkoopBoekingModel)
@@ -564,12 +564,12 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
             var checkCustomerCodeTask = CheckCustomerCodeAsync(booking.Relation);
             var getLedgerCodeTask = GetLedgerCodeAsync(booking.BookingRules);
 
-            var Tasks = new List<Task<Result>>()
+            var tasks = new List<Task<Result>>()
             {
                 checkCustomerCodeTask,
                 getLedgerCodeTask
             };
-            await Task.WhenAll(Tasks);
+            await Task.WhenAll(tasks);
 
             if (checkCustomerCodeTask.Result.Valid && getLedgerCodeTask.Result.Valid)
             {
@@ -577,7 +577,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
             }
             else
             {
-                foreach (var task in Tasks)
+                foreach (var task in tasks)
                 {
                     response.Errors.AddRange(task.Result.Errors);
                 }
