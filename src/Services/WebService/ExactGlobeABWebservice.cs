@@ -145,11 +145,10 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
 
         public override async Task<Result> ValidateConfigSettings()
         {
-            Result result = await Task.FromResult(new Result
+            return new Result
             {
                 Valid = true
-            });
-            return result;
+            };
         }
 
         protected override async Task<Result> DoBookingService(Booking booking)
@@ -199,14 +198,14 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
             return bookingResult;
         }
 
-        private string Max8Long(string ml)
+        private string Max8Long(string value)
         {
-            if (ml.Length <= 8)
+            if (value.Length <= 8)
             {
-                return ml;
+                return value;
             }
 
-            return ml.Substring(ml.Length - 8);
+            return value.Substring(value.Length - 8);
         }
 
         private PurchaseTransaction CreatePurchaseBooking(Booking booking)
@@ -224,14 +223,14 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 Line = new List<Line>()
             };
             List<Line> bookingRuleLines = new List<Line>();
-            foreach (BookingRule ruk in booking.BookingRules)
+            foreach (BookingRule bookingRule in booking.BookingRules)
             {
                 Line newRuleLine = new Line();
-                newRuleLine.GrootboekRekening = ruk.Ledger;
-                newRuleLine.Nettobedrag = ruk.PriceExclusive.Value;
-                if (ruk.Btw != null)
+                newRuleLine.GrootboekRekening = bookingRule.Ledger;
+                newRuleLine.Nettobedrag = bookingRule.PriceExclusive.Value;
+                if (bookingRule.Btw != null)
                 {
-                    newRuleLine.BTWCode = ruk.Btw.Code;
+                    newRuleLine.BTWCode = bookingRule.Btw.Code;
                 }
                 newRuleLine.Kostenplaats = "100";
                 bookingRuleLines.Add(newRuleLine);

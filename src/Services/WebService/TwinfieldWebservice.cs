@@ -291,9 +291,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
                 }
 
                 // For each booking, check if its relation code already exists
-                foreach (var bookingItem in bookings)
+                foreach (var currentBooking in bookings)
                 {
-                    var currentBooking = bookingItem;
                     if (!existingCodes.Contains(currentBooking.Relation.Code))
                     {
                         LogDebug($"Klantcode {currentBooking.Relation.Code} niet gevonden in Twinfield, klant aanmaken...");
@@ -319,9 +318,8 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
             {
                 // No organisations in Twinfield, create all customers
                 LogDebug("Geen organisaties gevonden in Twinfield, alle klanten aanmaken...");
-                foreach (var bookingItem in bookings)
+                foreach (var currentBooking in bookings)
                 {
-                    var currentBooking = bookingItem;
                     var relationResult = await AddCustomerCodeAsync(currentBooking.Relation);
                     if (!relationResult.Valid)
                     {
@@ -520,11 +518,9 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
-
                 result.Valid = false;
                 result.Errors.Add("Er is iets fout gegaan bij het opvragen van tokens");
-                result.Errors.Add(message);
+                result.Errors.Add(ex.Message);
             }
             return result;
         }
