@@ -7,7 +7,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasOnline
     {
         Task<string> FindRelationByExternalIdAsync(string externalId);
         Task<string> GetOrCreateRelationAsync(Relation relationInfo);
-        Task<string> GetOrCreateRelationByNameAsync(string debtorName, RelationType organisation);
+        Task<string> GetOrCreateRelationByNameAsync(string debtorName, RelationType relationType);
 
         Task<string> CreateOrganisationAsync(Relation relationInfo);
         Task<string> GetOrCreateRelationByExternalIDAsync(RelationInfo debtor);

@@ -50,14 +50,13 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasOnline
 
                 return null;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var innerException = ex.InnerException;
                 throw;
             }
         }
 
-        public async Task<string> FindRelationByNameAsync(string debtorName, RelationType organisation)
+        public async Task<string> FindRelationByNameAsync(string debtorName, RelationType relationType)
         {
             try
             {
@@ -165,7 +164,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasOnline
             return await CreateOrganisationAsync(relationInfo);
         }
 
-        public async Task<string> GetOrCreateRelationByNameAsync(string debtorName, RelationType organisation)
+        public async Task<string> GetOrCreateRelationByNameAsync(string debtorName, RelationType relationType)
         {
             throw new NotSupportedException();
         }

@@ -302,10 +302,10 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
             var remoteValue         = remote ?? string.Empty;
 
             // Verwijder suffix vanaf de laatste '(' van remote waarde als die er is
-            var equalsIndex = remoteValue.LastIndexOf('(');
-            if (equalsIndex > 0)
+            var parenthesisIndex = remoteValue.LastIndexOf('(');
+            if (parenthesisIndex > 0)
             {
-                remoteValue = remoteValue.Substring(0, equalsIndex).Trim();
+                remoteValue = remoteValue.Substring(0, parenthesisIndex).Trim();
             }
 
             // Trim alle waarden voor vergelijking
@@ -427,7 +427,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
 
             var updateRequest = new Dictionary<string, object>
             {
-                { "RelationId", organisationId }  // ✅ IN BODY
+                { "RelationId", organisationId }
             };
 
             // Voeg alleen niet-null/niet-empty velden toe
@@ -495,7 +495,7 @@ namespace CalvaDor.AccountancyBookingLibrary.Services.WebService.AfasSB
 
             var updateRequest = new
             {
-                RelationId = relationId,  // ✅ IN BODY
+                RelationId = relationId,
                 FirstName = request.FirstName,
                 Initials = request.Initials,
                 Prefix = request.Prefix,
